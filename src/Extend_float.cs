@@ -1,0 +1,14 @@
+using UnityEngine;
+public static class Extend_float {
+	/// <summary>
+	/// Shows whole seconds as minutes:seconds, for example 125.7 gives "02:05". The first field is
+	/// minutes despite its name.
+	/// </summary>
+	public static string ShowTime(this float e){
+		int s = (int)e;
+		int h = (int)Mathf.Floor(s/60);
+		int mn = (int)Mathf.Floor(s%60);
+
+		return string.Format("{0:00}:{1:00}", h, mn);
+	}
+}

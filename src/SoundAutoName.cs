@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class SoundAutoName : MonoBehaviour
+{
+
+	void Start()
+	{
+		AudioSource asource = SuckLess.Get<AudioSource>(gameObject);
+		// Renames the object after its AudioSource.
+		gameObject.name = asource.name;
+	}
+}
