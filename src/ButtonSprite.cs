@@ -32,6 +32,13 @@ public class ButtonSprite : MonoBehaviour
 	//			( state == 1 -> >> SECOND SPRITE visible only )
 	//			( state == 2 -> >> no sprite visible )
 	//			( state == -1 -> >> initial state / destruction soon )
+
+	// Named states, as HUD uses them for the help button.
+	public static class S {
+		public const int INACTIVE = 0;		// at rest, first sprite: clickable
+		public const int UNUSABLE = 2;		// locked: a press plays the wrong sound and runs fallback
+		public const int DISABLED = 6;		// BTN Help hidden (matches no slot): clicks are ignored
+	}
 	
 	public int index {
 		get {

@@ -84,7 +84,6 @@ public class MagmaMenu : MonoBehaviour
 
 	private void SetDifficultyMode()
 	{
-		if(isMenu || isIG)
 		{
 			if(Pref.I.Tuto.Value) { DDOL_Mode.Instance.lastDiffBeforeTuto = DDOL_Mode.Instance.difficultyID; DDOL_Mode.Instance.lastModeBeforeTuto = DDOL_Mode.Instance.modeID; }
 			DDOL_Mode.Instance.difficultyID = difficulty;
