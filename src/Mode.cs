@@ -104,9 +104,18 @@ public abstract class Mode {
 		SetVisible(g, true);
 	}
 
-	// A hidden button is inactive, so it neither draws nor takes taps or its key.
+	/// <summary>
+	/// A hidden button is inactive, so it takes neither taps nor its key, and so are its ButtonSprite
+	/// widgets (they sit beside it). ButtonSprite.SetVisible is not used: showing would reset its state.
+	/// </summary>
 	public static void SetVisible(GameObject g, bool visible) {
-		if (g != null)
-			g.SetActive(visible);
+		if (g == null)
+			return;
+		g.SetActive(visible);
+		ButtonSprite b = g.GetComponent<ButtonSprite>();
+		if (b != null)
+			foreach (UIWidget w in b.ws)
+				if (w != null)
+					w.gameObject.SetActive(visible);
 	}
 }

@@ -56,6 +56,7 @@ public class Timer
 
 
 	public void Continue(){
+		Check();
 		start = Now();
 		paused = false;
 	}
