@@ -123,7 +123,7 @@ public class Automata : MonoBehaviour {
 			SetState(HUD.I.gameObject, true);
 			baseIngamePos = inGamePopup[0].localPosition;
 		}
-		else if (isMenu) {
+		else {
 			alert_newPlanche.SetActive(Shop.newPictureAvailable);
 			numberLaunch.val++;
 			if (version != null) { 

@@ -129,7 +129,7 @@ public class DailyReward : MonoBehaviour
         yield return new WaitForSeconds(delay);
         var skipWelcomeGift = false;
         // Players who have finished the shop tutorial, or have already bought an image, skip the
-        // gift entirely and are marked as having seen the intro.
+        // welcome gift and are marked as having seen the intro.
         if (!Pref.I.TutoShop.Value || (Achievements.I.nb_images_bought.Value>0 && Pref.I.TutoShop.Value))
         {
             // tuto not show because he already bought an image other than first in the shop
@@ -145,7 +145,7 @@ public class DailyReward : MonoBehaviour
         }
         // alreadyShowed makes the gift pay once per calendar day; Awake resets it only when the
         // day changes.
-        if (!alreadyShowed.val && !skipWelcomeGift)
+        if (!alreadyShowed.val && !(skipWelcomeGift && showCount.val == 1))
         {
             lbl_coins[0].GetComponent<UILabel>().text = "+" + values[1].ToString();
             lbl_coins[1].GetComponent<UILabel>().text = "+" + values[2].ToString();

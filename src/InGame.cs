@@ -418,11 +418,13 @@ public class InGame : Stage {
 			from = temp;
 		}
 		t.Length = fullAnimationTime;
+		// Copies: from and to are reused for the right panel below.
+		Vector3 lfrom = from, lto = to;
 		t.Run += (dt) => {
 			float d = 1-dt;
 			d *= d;
 			d = 1-d;
-			left.transform.localPosition=  from.Lerp(d, to);};
+			left.transform.localPosition=  lfrom.Lerp(d, lto);};
 		// Input comes back on only after an entering slide. A leaving slide disables it at once.
 		if(!swap)
 			t.OnFinish += () => {lWindow.InputDisabled = false; };
