@@ -18,12 +18,18 @@ public class Slideshow : MonoBehaviour
 	}
 
 	public Target target = new Target();
+	/// <summary>
+	/// Optional page buttons (the private zone's; the shop binds its own).
+	/// </summary>
+	public GameObject next, prev;
 	public int current = -1;
 	public List<Transform> children = new List<Transform>();
 	bool visible = true;
 	int refreshFrame = -1;
 
 	void Start() {
+		if (next != null) next.OnClick().Run += Next;
+		if (prev != null) prev.OnClick().Run += Prev;
 		InstantRefresh();
 	}
 
