@@ -4,9 +4,7 @@ using UnityEngine;
 /// The backgrounds and animations behind every screen, kept across scene loads. Automata.SetState
 /// fades the three backgrounds and switches the home and good-job animations by screen.
 /// </summary>
-public class DDOL_Background : MonoBehaviour {
-	public static DDOL_Background Instance;
-
+public class DDOL_Background : DDOL<DDOL_Background> {
 	public GameObject[] homeAnim;
 	public GameObject[] goodJobAnim;
 	public GameObject goodJobAnimHolder;
@@ -15,13 +13,4 @@ public class DDOL_Background : MonoBehaviour {
 	public TweenAlpha ShopPzBackground;
 	public TweenAlpha othersBackground;
 	public TweenAlpha homeBackground;
-
-	void Awake() {
-		if (Instance != null && Instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad(gameObject);
-	}
 }

@@ -4,9 +4,7 @@ using UnityEngine;
 /// The chosen mode and difficulty, kept across scene loads from the menu to the round. The
 /// defaults are the first choices of the mode screen: Classic, Easy (8 spots, zoom 2).
 /// </summary>
-public class DDOL_Mode : MonoBehaviour {
-	public static DDOL_Mode Instance;
-
+public class DDOL_Mode : DDOL<DDOL_Mode> {
 	public int modeID;
 	public int difficultyID;
 	public int lastModeBeforeTuto;
@@ -16,13 +14,4 @@ public class DDOL_Mode : MonoBehaviour {
 	public Mode mode;
 	// When set, the results show a round's coins doubled (the video offer). Off: they show what is paid.
 	public bool useUnityAds = false;
-
-	void Awake() {
-		if (Instance != null && Instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad(gameObject);
-	}
 }

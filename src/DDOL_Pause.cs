@@ -4,17 +4,6 @@ using UnityEngine;
 /// The pause popup's parts the menu needs, kept across scene loads: its Home button, locked until
 /// the intro has played.
 /// </summary>
-public class DDOL_Pause : MonoBehaviour {
-	public static DDOL_Pause Instance;
-
+public class DDOL_Pause : DDOL<DDOL_Pause> {
 	public ButtonSprite btnHome;
-
-	void Awake() {
-		if (Instance != null && Instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad(gameObject);
-	}
 }

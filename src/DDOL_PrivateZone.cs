@@ -3,17 +3,6 @@ using UnityEngine;
 /// <summary>
 /// The private zone's slideshow of owned pictures, kept across scene loads.
 /// </summary>
-public class DDOL_PrivateZone : MonoBehaviour {
-	public static DDOL_PrivateZone Instance;
-
+public class DDOL_PrivateZone : DDOL<DDOL_PrivateZone> {
 	public Slideshow slideshow;
-
-	void Awake() {
-		if (Instance != null && Instance != this) {
-			Destroy(gameObject);
-			return;
-		}
-		Instance = this;
-		DontDestroyOnLoad(gameObject);
-	}
 }
