@@ -278,7 +278,7 @@ public class Automata : MonoBehaviour {
 		SetState(current, true);
 
 		if (current != Main.ingame) {
-			PlayMusic(0);
+			PlayMusic(currentMusicID = 0);
 		}
 
 		if (current == Main.home) {

@@ -8,6 +8,7 @@ using System.Text;
 namespace UnityEngine {
 	public static class PlayerPrefs {
 		static Dictionary<string, object> values;
+		static string loaded;		// the file values came from: another PLAYERPREFS_FILE is loaded afresh
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key) is int v ? v : defaultValue; }
@@ -16,14 +17,14 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static bool HasKey(string key) { return Get(key) != null; }
-		public static void DeleteKey(string key) { if (values == null) Load(); values.Remove(key); Save(); }
+		public static void DeleteKey(string key) { if (values == null || loaded != FilePath) Load(); values.Remove(key); Save(); }
 
 		static object Get(string key) {
-			if (values == null) Load();
+			if (values == null || loaded != FilePath) Load();
 			return values.TryGetValue(key, out object v) ? v : null;
 		}
 		static void Set(string key, object value) {
-			if (values == null) Load();
+			if (values == null || loaded != FilePath) Load();
 			values[key] = value;
 			Save();
 		}
@@ -37,6 +38,7 @@ namespace UnityEngine {
 		// One entry a line: kind (i or s), tab, key, tab, value; \ escapes \, tab and line breaks
 		internal static void Load() {
 			values = new Dictionary<string, object>();
+			loaded = FilePath;
 			if (!File.Exists(FilePath)) return;
 			foreach (string line in File.ReadAllLines(FilePath, Encoding.UTF8)) {
 				string[] p = line.Split('\t');
