@@ -55,6 +55,17 @@ public abstract class GameTest : IDisposable {
 		Launch();
 	}
 
+	/// <summary>Past the welcome and the tutorial, then a round of the mode and difficulty chosen on the mode screen.</summary>
+	protected void StartRound(string mode = "BTN Classic", string diff = "BTN Hard") {
+		foreach (string key in new[] { "tuto", "first_game_ever", "first_game" }) PlayerPrefs.SetInt(key, 0);
+		PlayerPrefs.SetInt("intro_played", 1);
+		LaunchPastWelcome();
+		Tap("BTN Play");
+		Tap(mode);
+		Tap(diff);
+		Tap("BTN Go Play");
+	}
+
 	protected void Tap(string name) {
 		GameObject g = ScreenPrint.Find(name);
 		Assert.True(g != null, name + " is not on screen:\n" + Screen);

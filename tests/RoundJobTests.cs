@@ -3,17 +3,6 @@ using UnityEngine;
 using Xunit;
 
 public class RoundJobTests : GameTest {
-	// Past the welcome and the tutorial, then a round of the mode and difficulty chosen on the mode screen.
-	void StartRound(string mode = "BTN Classic", string diff = "BTN Hard") {
-		foreach (string key in new[] { "tuto", "first_game_ever", "first_game" }) PlayerPrefs.SetInt(key, 0);
-		PlayerPrefs.SetInt("intro_played", 1);
-		LaunchPastWelcome();
-		Tap("BTN Play");
-		Tap(mode);
-		Tap(diff);
-		Tap("BTN Go Play");
-	}
-
 	static GameObject[] Copies(string prefab) {
 		return Host.Objects.Where(g => g.name == prefab + "(Clone)" && g.activeInHierarchy).ToArray();
 	}

@@ -7,17 +7,6 @@ using UnityEngine;
 using Xunit;
 
 public class RuleTests : GameTest {
-	// Past the welcome and the tutorial, a round of that mode and difficulty
-	void Round(string mode = "BTN Classic", string diff = "BTN Hard") {
-		foreach (string key in new[] { "tuto", "first_game_ever", "first_game" }) PlayerPrefs.SetInt(key, 0);
-		PlayerPrefs.SetInt("intro_played", 1);
-		LaunchPastWelcome();
-		Tap("BTN Play");
-		Tap(mode);
-		Tap(diff);
-		Tap("BTN Go Play");
-	}
-
 	static string ServicesFile { get { return Environment.GetEnvironmentVariable("GAMESERVICES_FILE"); } }
 
 	static UILabel Percent(int index) {
@@ -75,7 +64,7 @@ public class RuleTests : GameTest {
 	[Fact]
 	public void MusicFollowsTheScreensAndNothingPlaysWithItsSwitchOff() {
 		PlayerPrefs.SetInt("music_played", 6);
-		Round();
+		StartRound();
 		SoundsList s = SoundsList.I;
 		Assert.Equal(1, PlayerPrefs.GetInt("music_played"));
 		Assert.True(s.m_ingame1.isPlaying);
@@ -117,7 +106,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void LayoutPartsSizeAlignAndFillTheSceneObjects() {
-		Round();
+		StartRound();
 		Assert.Equal(501f, GameObject.Find("Right").transform.localPosition.x);		// Panel
 		Assert.Equal(0f, GameObject.Find("Left").transform.localPosition.x);
 		Assert.Equal(499f, GameObject.Find("Right").GetComponent<BoxCollider>().size.x);
@@ -180,7 +169,7 @@ public class RuleTests : GameTest {
 	[InlineData(0, 0, -1, -7, 8)]
 	[InlineData(1, 3, 1, 4, 6)]				// past a corner: 1 + distance to it
 	public void DistanceWithScoresATapAgainstASpotsBox(float fx, float ex, float fy, float ey, float expected) {
-		Round();
+		StartRound();
 		GameObject t = InGame.I.toFind[0];
 		Differences.Bloc b = BlocOf(t);
 		float hw = b._W / 2f, hh = b._H / 2f;
@@ -192,7 +181,7 @@ public class RuleTests : GameTest {
 	[InlineData(8, true)]
 	[InlineData(10, false)]
 	public void ATapFindsASpotLessThanNineUnitsPastItsEdge(float overshoot, bool found) {
-		Round();
+		StartRound();
 		GameObject t = InGame.I.toFind[0];
 		Differences.Bloc b = BlocOf(t);
 		Vector3 local = t.transform.localPosition + new Vector3(b._W + overshoot, -b._H / 2f, 0);
@@ -207,7 +196,7 @@ public class RuleTests : GameTest {
 	[InlineData("BTN Medium")]
 	[InlineData("BTN Hard")]
 	public void EveryChosenDifferenceLiesInsideTheWindowWithAMargin(string difficulty) {
-		Round("BTN Classic", difficulty);
+		StartRound("BTN Classic", difficulty);
 		Differences w = InGame.I.lWindow;
 		Assert.NotEmpty(InGame.I.toFind);
 		foreach (GameObject t in InGame.I.toFind) {
@@ -225,7 +214,7 @@ public class RuleTests : GameTest {
 	[InlineData(-50, -50, 0, 200, 2, 0, 0)]			// touching the right edge: not shown
 	[InlineData(-50, -50, 200, 0, 2, 0, 0)]			// touching the bottom edge
 	public void DifferencesClipsABlocToTheWindow(int left, int top, int right, int bottom, int clipped, int cropLeft, int cropTop) {
-		Round();
+		StartRound();
 		Differences w = InGame.I.lWindow;
 		int k = Array.FindIndex(w.info.Blocs, p => p.X > 60 && p.Y > 60 && p.X < w.ImageWidth - 260 && p.Y < w.ImageHeight - 260);
 		PictureBlocInfo p = w.info.Blocs[k];
@@ -300,7 +289,7 @@ public class RuleTests : GameTest {
 	[InlineData(0, 0)]
 	[InlineData(5, 2)]
 	public void RemainingTimeIsTheMaximumPlusBonusLessElapsedAndErrors(float bonus, int misses) {
-		Round();
+		StartRound();
 		HUD.I.bonus_time = bonus;
 		for (int i = 0; i < misses; i++) TapAt(WrongSpot());
 		Host.Wait(3);
@@ -311,7 +300,7 @@ public class RuleTests : GameTest {
 
 	[Fact]
 	public void ANegativeMaximumMeansNoTimeLimit() {
-		Round("BTN Two Players");
+		StartRound("BTN Two Players");
 		Assert.True(HUD.I.maximum_time < 0);
 		Host.Wait(300);
 		Assert.Equal(0, HUD.I.RemainingTime());
@@ -325,7 +314,7 @@ public class RuleTests : GameTest {
 	public void HintsRefillAfterFiftyFiveMinutes(int minutesAgo, int hints) {
 		PlayerPrefs.SetInt("helpers", 0);
 		PlayerPrefs.SetInt("last_hint_used", (int)(DateTime.Now.Ticks / 600000000) - minutesAgo);
-		Round();
+		StartRound();
 		Assert.Equal(hints, PlayerPrefs.GetInt("helpers"));
 	}
 
@@ -334,7 +323,7 @@ public class RuleTests : GameTest {
 	[InlineData(3, 0, 2)]		// time out: the revealed spot is left too
 	[InlineData(0, 1, 0)]		// below nothing: no star
 	public void StarsAreThreeLessTheSpotsLeftOrHinted(int finds, int hints, int stars) {
-		Round();
+		StartRound();
 		for (int i = 0; i < hints; i++) Tap("BTN Help");
 		TapSpots(finds);
 		if (finds + hints < 4) Host.Wait(HUD.I.RemainingTime() + 2);
