@@ -7,7 +7,6 @@ namespace UnityEngine {
 			if (Environment.GetEnvironmentVariable("UNITY_LOG") == "1") Console.Error.WriteLine(kind + message);
 		}
 		public static void Log(object message) { Write("", message); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 	}
 }

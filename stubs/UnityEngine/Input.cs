@@ -3,15 +3,12 @@ using System;
 
 namespace UnityEngine {
 	public static class Input {
-		static bool down, up;
+		static bool down;
 		static KeyCode? key;
 		public static Vector3 mousePosition { get; private set; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
-		public static bool GetMouseButton(int button) { return button == 0 && down; }
 		public static bool GetKeyDown(KeyCode k) { return key == k; }
 		public static bool GetKeyDown(string name) { return key.HasValue && Code(name) == key; }
-		public static bool GetKey(KeyCode k) { return key == k; }
 		static KeyCode? Code(string name) {
 			switch (name.ToLowerInvariant()) {
 				case "escape": return KeyCode.Escape;
@@ -21,14 +18,14 @@ namespace UnityEngine {
 			return Enum.TryParse(name, true, out KeyCode k) ? k : (KeyCode?)null;
 		}
 
-		internal static void Reset() { down = up = false; key = null; mousePosition = Vector3.zero; }
+		internal static void Reset() { down = false; key = null; mousePosition = Vector3.zero; }
 		internal static void Begin(Vector2? touch, KeyCode? k) {
 			if (touch.HasValue) {
 				mousePosition = touch.Value;
-				down = up = true;
+				down = true;
 			}
 			key = k;
 		}
-		internal static void End() { down = up = false; key = null; }
+		internal static void End() { down = false; key = null; }
 	}
 }

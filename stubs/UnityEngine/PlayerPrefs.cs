@@ -16,8 +16,6 @@ namespace UnityEngine {
 		public static string GetString(string key, string defaultValue) { return Get(key) is string v ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Get(key) != null; }
-		public static void DeleteKey(string key) { if (values == null || loaded != FilePath) Load(); values.Remove(key); Save(); }
 
 		static object Get(string key) {
 			if (values == null || loaded != FilePath) Load();

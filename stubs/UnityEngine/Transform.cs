@@ -13,7 +13,6 @@ namespace UnityEngine {
 		internal Transform() { }
 
 		public Transform parent { get { return _parent; } set { SetParent(value, true); } }
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
