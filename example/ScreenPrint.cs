@@ -4,8 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// What the screen shows, as text: the current stage and popup, then each visible label, one a line
-/// ("  Name: text"), each visible filled bar (the round's clock) as "  Name: N%", and during a round the
-/// differences left to find with the screen points of their centres.
+/// ("  Name: text"), each visible filled bar (the round's clock) as "  Name: N%", the buttons a tap would reach
+/// ("  buttons: A, B"), and during a round the differences left to find with the screen points of their centres.
 /// </summary>
 public static class ScreenPrint {
 	public static string Text() {
@@ -21,6 +21,10 @@ public static class ScreenPrint {
 			else if (bar != null && bar.type == UIBasicSprite.Type.Filled && Visible(bar))
 				s.Append("  ").Append(g.name).Append(": ").Append(Mathf.RoundToInt(100 * bar.fillAmount)).Append("%\n");
 		}
+		List<string> buttons = new List<string>();
+		foreach (GameObject g in Host.Objects)
+			if (Tappable(g) && !buttons.Contains(g.name)) buttons.Add(g.name);
+		if (buttons.Count > 0) s.Append("  buttons: ").Append(string.Join(", ", buttons)).Append('\n');
 		InGame ig = InGame.I;
 		if (ig != null && a != null && a.current == Main.ingame && a.popup == null && ig.playing && ig.toFind != null && ig.toFind.Count > 0) {
 			s.Append("  Differences: found ").Append(ig.found_targets.Count).Append('/').Append(ig.toFind.Count).Append("; left:");
@@ -48,6 +52,18 @@ public static class ScreenPrint {
 			if (pp != null) alpha *= pp.alpha;
 		}
 		return alpha > 0.01f;
+	}
+
+	/// <summary>
+	/// A tap can reach it: active, with a BoxCollider, on a layer that an active UICamera takes events from.
+	/// </summary>
+	static bool Tappable(GameObject g) {
+		if (!g.activeInHierarchy || g.GetComponent<BoxCollider>() == null) return false;
+		foreach (GameObject c in Host.Objects) {
+			UICamera ui = c.GetComponent<UICamera>();
+			if (ui != null && c.GetComponent<Camera>() != null && ui.isActiveAndEnabled && (ui.eventReceiverMask & (1 << g.layer)) != 0) return true;
+		}
+		return false;
 	}
 
 	/// <summary>
