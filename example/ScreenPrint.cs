@@ -21,9 +21,16 @@ public static class ScreenPrint {
 			else if (bar != null && bar.type == UIBasicSprite.Type.Filled && Visible(bar))
 				s.Append("  ").Append(g.name).Append(": ").Append(Mathf.RoundToInt(100 * bar.fillAmount)).Append("%\n");
 		}
+		// A tap reaches active objects with a BoxCollider on a layer that an active UICamera takes events from
+		int events = 0;
+		foreach (GameObject c in Host.Objects) {
+			UICamera ui = c.GetComponent<UICamera>();
+			if (ui != null && c.GetComponent<Camera>() != null && ui.isActiveAndEnabled) events |= ui.eventReceiverMask;
+		}
 		List<string> buttons = new List<string>();
 		foreach (GameObject g in Host.Objects)
-			if (Tappable(g) && !buttons.Contains(g.name)) buttons.Add(g.name);
+			if (g.activeInHierarchy && g.GetComponent<BoxCollider>() != null && (events & (1 << g.layer)) != 0 && !buttons.Contains(g.name))
+				buttons.Add(g.name);
 		if (buttons.Count > 0) s.Append("  buttons: ").Append(string.Join(", ", buttons)).Append('\n');
 		InGame ig = InGame.I;
 		if (ig != null && a != null && a.current == Main.ingame && a.popup == null && ig.playing && ig.toFind != null && ig.toFind.Count > 0) {
@@ -52,18 +59,6 @@ public static class ScreenPrint {
 			if (pp != null) alpha *= pp.alpha;
 		}
 		return alpha > 0.01f;
-	}
-
-	/// <summary>
-	/// A tap can reach it: active, with a BoxCollider, on a layer that an active UICamera takes events from.
-	/// </summary>
-	static bool Tappable(GameObject g) {
-		if (!g.activeInHierarchy || g.GetComponent<BoxCollider>() == null) return false;
-		foreach (GameObject c in Host.Objects) {
-			UICamera ui = c.GetComponent<UICamera>();
-			if (ui != null && c.GetComponent<Camera>() != null && ui.isActiveAndEnabled && (ui.eventReceiverMask & (1 << g.layer)) != 0) return true;
-		}
-		return false;
 	}
 
 	/// <summary>
