@@ -254,14 +254,13 @@ public class Automata : MonoBehaviour {
 		// The old screen is captured first because current is reassigned below.
 		GameObject target = current;
 
-		// hider hides the old screen and gives input to the layer of whatever current is at call
-		// time. With an old screen it runs before the swap. Without one it runs after, so the new
-		// screen gets input.
+		// hider hides the old screen and gives input to the new screen's layer, whether it runs
+		// before the swap (with an old screen) or after it (without one).
 		System.Action hider = delegate() {
 			if (target != null) SetState(target, false);
 			if (current != null) {
-				active_layer = current.layer;
-				SuckLess.Get<UICamera>(current, "Camera").eventReceiverMask = (1 << active_layer);
+				active_layer = stage.layer;
+				SuckLess.Get<UICamera>(stage, "Camera").eventReceiverMask = (1 << active_layer);
 			}
 		};
 

@@ -454,7 +454,7 @@ public class Differences : MonoBehaviour
 	{
 		// Screen point goes to world through mainCam, then into container space, the same space as
 		// the Bloc rects.
-		if(Input.GetMouseButtonDown(0)){
+		if(Input.GetMouseButtonDown(0) && container != null){
 			Vector3 pos = Input.mousePosition;
 			pos = mainCam.ScreenToWorldPoint(pos);
 			pos = container.transform.worldToLocalMatrix.MultiplyPoint(pos);
@@ -572,10 +572,12 @@ public class Differences : MonoBehaviour
 		}
 		
 		if(background != null){
+			DestroyImmediate(background._mesh);
 			DestroyImmediate(background._Sprite);
 		}
 		
 		if(blocRenderer != null){
+			DestroyImmediate(blocRenderer._mesh);
 			DestroyImmediate(blocRenderer._Sprite);
 		}
 		

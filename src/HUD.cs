@@ -265,8 +265,8 @@ public class HUD : Stage
 			Destroy(SuckLess.Get<PSD_Layer>(g));
 			g.transform.parent = root.transform;
 		    g.transform.localScale = scale; ;
-			// nb - 1 is the divisor, so with nb = 1 this is 0/0 and the position is not defined.
-			Vector3 pos		= Vector3.Lerp(firstPos, lastPos, (float)i / (nb - 1));
+			// nb - 1 is the divisor, so a single mark takes the first position.
+			Vector3 pos		= Vector3.Lerp(firstPos, lastPos, nb > 1 ? (float)i / (nb - 1) : 0);
 			g.transform.localPosition = pos;
 
             Vector3 pos_found = pos;
@@ -392,6 +392,11 @@ public class HUD : Stage
 		{
 			lastHintUsed.Value = (int)ticks;
 			helpers.Value = 2;
+			if (Pref.I.Tuto.Value == false)
+			{
+				SuckLess.Get<ButtonSprite>(help).state = ButtonSprite.S.INACTIVE;
+				SuckLess.Get<ButtonSprite>(help).state_factor = helpers.Value;
+			}
 		}
 
 		if (timer == null)
@@ -553,9 +558,8 @@ public class HUD : Stage
 
 			GameObject spot = SuckLess.RecChild(gameObject, "F" + i);
 			UISprite s 			= SuckLess.Get<UISprite>(spot);
-			// Marks are only ever shown here; lowering N updates the flags but leaves the sprites
-			// visible.
-			s.alpha = 1;
+			// Marks below N are shown and the others hidden.
+			s.alpha = frame ? 1 : 0;
 		}
 	}
 

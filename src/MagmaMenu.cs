@@ -394,7 +394,7 @@ public class MagmaMenu : MonoBehaviour
 				{
 					Pref.I.Tuto.Value = false;
 					DDOL_Mode.Instance.difficultyID = DDOL_Mode.Instance.lastDiffBeforeTuto;
-					DDOL_Mode.Instance.modeID = 0;
+					DDOL_Mode.Instance.modeID = DDOL_Mode.Instance.lastModeBeforeTuto;
 				}
 				if(MakeSound.I.sfx_ingame_coins_loop.isPlaying)
 					MakeSound.I.sfx_ingame_coins_loop.Stop();
@@ -526,7 +526,7 @@ public class MagmaMenu : MonoBehaviour
 					{
 						Pref.I.Tuto.Value = false;
 						DDOL_Mode.Instance.difficultyID = DDOL_Mode.Instance.lastDiffBeforeTuto;
-						DDOL_Mode.Instance.modeID = 0;
+						DDOL_Mode.Instance.modeID = DDOL_Mode.Instance.lastModeBeforeTuto;
 					}
 					
 					if(MakeSound.I.sfx_ingame_coins_loop.isPlaying) MakeSound.I.sfx_ingame_coins_loop.Stop();
@@ -552,7 +552,7 @@ public class MagmaMenu : MonoBehaviour
 					{
 						Pref.I.Tuto.Value = false;
 						DDOL_Mode.Instance.difficultyID = DDOL_Mode.Instance.lastDiffBeforeTuto;
-						DDOL_Mode.Instance.modeID = 0;
+						DDOL_Mode.Instance.modeID = DDOL_Mode.Instance.lastModeBeforeTuto;
 					}
 
 					if(!Pref.I.introPlayed.Value)

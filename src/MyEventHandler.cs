@@ -39,7 +39,7 @@ public class MyEventHandler : EventHandler
     public override void Adskit_onVideoClosed(int index)
     {
         Debug.Log("Adskit_onVideoClosed (" + index + ")");
-        onvideoend(ShowResult.Finished);
+        onvideoend(ShowResult.Skipped);
         // The delegate is cleared after each close or reward, so a handler added for this video
         // never fires for a later one. Resetting to a no-op keeps it safe to invoke.
         onvideoend = (ShowResult r) => { return; };

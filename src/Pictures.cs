@@ -193,8 +193,8 @@ public sealed class Pictures
 
                 while (levels.Count > 0)
                 {
-                    // Random.value can return 1, making roll equal to Count and out of range.
-                    int roll = (int)(Random.value * levels.Count);
+                    // Random.value can return 1, so roll is capped at the last index.
+                    int roll = Mathf.Min((int)(Random.value * levels.Count), levels.Count - 1);
                     Picture _p = levels[roll];
                     levels.Remove(_p);
                     i = System.Array.IndexOf(_Pictures, _p);

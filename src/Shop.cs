@@ -124,8 +124,8 @@ public class Shop : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Polls every 0.1 s forever and lights the shop hint icons only when money strictly exceeds
-	/// the current price, so an exact match stays dark.
+	/// Polls every 0.1 s forever and lights the shop hint icons when money reaches the current
+	/// price.
 	/// </summary>
 	private IEnumerator ShowIndices()
 	{
@@ -135,7 +135,7 @@ public class Shop : MonoBehaviour
 		do
 		{
 			int money = Pref.I.Money.Value;
-			bool flag = money > NowCost();
+			bool flag = money >= NowCost();
 			private_btn_shop_indice.is_visible = flag;
 			goodjob_icn_alert.is_visible = flag;
 			goodjob2p_icn_alert.is_visible = flag;
@@ -322,7 +322,7 @@ public class Shop : MonoBehaviour
 
 	public void NewPlancheAnim()
 	{
-		StartCoroutine(AnimSlideshow());
+		StartCoroutine(inAnimSlideshow = AnimSlideshow());
 		Pref.I.pref_lastMaxPicturesToBuy.val = Pictures.maxNbPicturesCanBuy;
 	}
 
@@ -559,7 +559,7 @@ public class Shop : MonoBehaviour
 		for (int i = 2; i < Pictures.Count; i++)
 		{
 			Picture picture = Pictures.Items[i];
-			if (!picture.available.Value)
+			if (picture.available.Value)
 			{
 				Achievements.I.nb_images_bought.Value--;
 			}

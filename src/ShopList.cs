@@ -106,9 +106,14 @@ public class ShopList : MonoBehaviour
 			{
 				shop.planches.Add(uITexture);
 			}
-			// Vertical crop offset is per picture position, capped at 1 - height so the crop stays
-			// inside the texture; num3 here is the item index before skipping, so positions from
-			// 10 keep the default rect.
+			// Advances to the next picture matching the filter so each child gets the index of the
+			// picture whose texture it shows; textures and this scan share the same order.
+			while (Pictures.Items[num3].available.Value != private_zone)
+			{
+				num3++;
+			}
+			// Vertical crop offset is per picture, capped at 1 - height so the crop stays inside
+			// the texture; pictures from index 10 keep the default rect.
 			switch (num3)
 			{
 			case 0:
@@ -143,12 +148,6 @@ public class ShopList : MonoBehaviour
 				break;
 			}
 			uITexture.pivot = UIWidget.Pivot.TopLeft;
-			// Advances to the next picture matching the filter so each child gets the index of the
-			// picture whose texture it shows; textures and this scan share the same order.
-			while (Pictures.Items[num3].available.Value != private_zone)
-			{
-				num3++;
-			}
 			HasIndex hasIndex = uITexture.gameObject.Add<HasIndex>();
 			Picture picture3 = Pictures.Items[num3];
 			hasIndex.index = picture3.index;

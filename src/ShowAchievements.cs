@@ -26,8 +26,8 @@ public class ShowAchievements : MonoBehaviour {
 
 
 	/// <summary>
-	/// Guarded so it can be called again from Update, because Show may push before Unity has run
-	/// Start.
+	/// Guarded so it can be called again from Update and Show, because Show may push before Unity
+	/// has run Start.
 	/// </summary>
 	void Start()
 	{
@@ -140,6 +140,7 @@ public class ShowAchievements : MonoBehaviour {
 
 	public void Show(string txt)
 	{
+		Start ();
 		stack.Push(txt);
 	}
 }

@@ -43,7 +43,7 @@ public class TestSort : MonoBehaviour
 		{
 			T d_val = buffer[d];
 			int res = comparer(d_val, k_val);
-			if(res < 0 && hori != d)
+			if(res < 0)
 			{
 				T val = buffer[hori];
 				buffer[hori] = d_val;
@@ -56,7 +56,7 @@ public class TestSort : MonoBehaviour
 		{
 			T d_val = buffer[d];
 			int res = comparer(d_val, k_val);
-			if(res > 0 && vert != d)
+			if(res > 0)
 			{
 				T val = buffer[vert];
 				buffer[vert] = d_val;

@@ -109,6 +109,7 @@ public class MenuJobTests : GameTest {
 		PlayerPrefs.SetInt("money", 500);
 		LaunchPastWelcome();
 		Tap("BTN Shop");
+		Assert.True(Automata.I.IsActiveLayer(Main.shop.layer));
 		Assert.Contains("lbl_image_ident: 1 / 9", Screen);
 		Tap("BTN Shop Next");
 		Assert.Contains("lbl_image_ident: 2 / 9", Screen);

@@ -152,6 +152,7 @@ public class RoundJobTests : GameTest {
 		Tap("BTN Pause Home");
 		Assert.Equal("Home", Stage);
 		Assert.Null(Popup);
+		Assert.Equal(0f, Main.ingame.transform.Find("Camera/Panel").GetComponent<UIPanel>().alpha);		// faded out
 	}
 
 	[Theory]
@@ -159,6 +160,7 @@ public class RoundJobTests : GameTest {
 	[InlineData("BTN Fast", 3, "BTN Video Yes", 10)]
 	[InlineData("BTN Classic", 3, "BTN Video No", 0)]
 	[InlineData("BTN Fast", 3, "back", 0)]
+	[InlineData("BTN Classic", 3, "closed", 0)]
 	[InlineData("BTN Classic", 2, null, 0)]
 	public void ExtraTimeOfferAtTimeOut(string mode, int goodJobs, string answer, float timeGiven) {
 		PlayerPrefs.SetInt("number_good_job", goodJobs);
@@ -166,6 +168,13 @@ public class RoundJobTests : GameTest {
 		Host.Wait(HUD.I.maximum_time + 1);
 		Assert.Equal(answer != null, ScreenPrint.Find("BTN Video Yes") != null);
 		if (answer == "back") Back();
+		else if (answer == "closed") {		// the player closes the video before its reward
+			AndroidPlugin.EventHandler handler = AndroidPlugin.EventHandler.instance;
+			AndroidPlugin.EventHandler.instance = null;		// the video stand-in then answers nothing
+			Tap("BTN Video Yes");
+			AndroidPlugin.EventHandler.instance = handler;
+			handler.Adskit_onVideoClosed(0);
+		}
 		else if (answer != null) Tap(answer);
 		if (timeGiven > 0) {
 			Assert.True(InGame.I.playing);

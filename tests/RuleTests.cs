@@ -61,6 +61,18 @@ public class RuleTests : GameTest {
 			Assert.Contains("achievement." + name + "=UNLOCKED", services);
 	}
 
+	// A script that asks for a notice in its Awake, before the notices' Start has run
+	class NoticeOnAwake : MonoBehaviour {
+		void Awake() { ShowAchievements.I.Show("Fan"); }
+	}
+
+	[Fact]
+	public void ANoticeAskedForBeforeTheNoticesStartIsShown() {
+		PlayerPrefs.SetInt("tuto_shop", 0);
+		Launch(2, () => new GameObject("Early").AddComponent<NoticeOnAwake>());
+		Assert.Contains("lbl_achiev_title: Fan", Screen);
+	}
+
 	[Fact]
 	public void MusicFollowsTheScreensAndNothingPlaysWithItsSwitchOff() {
 		PlayerPrefs.SetInt("music_played", 6);
