@@ -123,7 +123,7 @@ public class AnimLive : MonoBehaviour
 			{
 				// Mirrors the horizontal sway of the parent so paired buttons move in opposite
 				// directions.
-				f = 1 - f;
+				f = -f;
 			}
 			offset			= copyOf.offset;
 			appear 			= copyOf.appear;

@@ -216,9 +216,9 @@ public class ButtonSprite : MonoBehaviour
     public Color lbl_color = new Color(162f/255f, 215f/255f, 251f/255f, 1f);
     public Color lbl_pressed = new Color(255f/255f, 191f/255f, 46f/255f, 1f);
     /// <summary>
-    /// This one is on a 0–255 scale, unlike the 0–1 values used above it.
+    /// The locked (inactive) caption colour: grey, 100 of 255.
     /// </summary>
-    public Color lbl_inactv = new Color(100f, 100f, 100f, 1f);
+    public Color lbl_inactv = new Color(100f/255f, 100f/255f, 100f/255f, 1f);
 
     public Color lbl_outlineColor = new Color(1f, 1f, 1f, 1f);
     public Color lbl_outlinePressed = new Color(1f, 1f, 1f, 1f);

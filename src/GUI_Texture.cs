@@ -80,6 +80,12 @@ public class GUI_Texture : MonoBehaviour
 		_material = new Material(_SharedShader);
 	}
 
+	public virtual void OnDestroy()
+	{
+		if(_material != null)
+			DestroyImmediate(_material);
+	}
+
 	public virtual void Awake()
 	{
 		_update = true;
@@ -273,6 +279,9 @@ public class GUI_Texture : MonoBehaviour
 			{
 				_visible = value;
 				_update = true;
+				// Hiding deactivates the object and Update stops, so an inactive one applies at once.
+				if(!gameObject.activeSelf)
+					Apply();
 			}
 		}
 	}
@@ -472,9 +481,9 @@ public class GUI_Texture : MonoBehaviour
 			{
 				collider = go.AddComponent<BoxCollider>();
 			}
-			// The collider uses the unaligned size around the object's centre, so it matches the
-			// quad only when alignment is centre and middle.
+			// The collider covers the quad as aligned around the pivot.
 			collider.size = new Vector3(_width, _height, 1);
+			collider.center = new Vector3((_vsx + _vex) / 2f, (_vsy + _vey) / 2f, 0);
 			collider.isTrigger = true;
 		}
 		else

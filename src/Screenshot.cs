@@ -75,9 +75,9 @@ public class Screenshot : MonoBehaviour
 	{
 		int max_width = 800;
 		int w = max_width;
-		// The window is always 800 wide and keeps the device aspect, e.g. 2732x2048 gives 800x600;
-		// integer division happens before Ceil.
-		int h = (int) Mathf.Ceil((float)(w * height / width));
+		// The window is always 800 wide and keeps the device aspect, e.g. 2732x2048 gives 800x600
+		// (599.7 rounded up).
+		int h = (int) Mathf.Ceil((float)w * height / width);
 		if(Screen.width != w || Screen.height != h)
 		{
 			Screen.SetResolution(w, h, false);

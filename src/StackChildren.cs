@@ -56,8 +56,9 @@ public class StackChildren : MonoBehaviour
 		Vector3 bcenter = box.center;
 		
 		bsize.x = maxX;
-		// curY is negative here, for example two 50-high rows with a gap of 10 give -120.
-		bsize.y = curY;
+		// curY is negative here, for example two 50-high rows with a gap of 10 give -120; the
+		// height is its size, 120.
+		bsize.y = -curY;
 		
 		bcenter.x = minX + maxX/2;
 		bcenter.y = curY/2;

@@ -23,13 +23,20 @@ public class MenuJobTests : GameTest {
 		Assert.Equal("Shop", Stage);
 		Host.Wait(8);
 		Assert.Contains("lbl_tuto_buy", Screen);
+		UIWidget[] back = Main.shop.GetComponent<Shop>().btnBack.ws;		// AnimLive: the tutorial sways Back's captions, the first copying the last, here mirrored
+		back[1].GetComponent<AnimLive>().offset = new Vector2(10, 0);
+		back[0].GetComponent<AnimLive>().inverseCopy = true;
+		float[] x = back.Select(w => w.transform.localPosition.x).ToArray();
 		Tap("BTN Buy With Coins");
 		Assert.Equal(200 - Pref.firstPrice, Money);
 		Host.Wait(1);
 		Assert.Contains("lbl_tuto_back", Screen);
+		Assert.InRange(back[0].transform.localPosition.x - x[0] + back[1].transform.localPosition.x - x[1], -0.1f, 0.1f);		// mirrored
 		Tap("BTN Back");
 		Assert.Equal("Home", Stage);
 		Assert.False(Pref.I.TutoShop.Value);
+		Tap("BTN Settings");		// Tuto is locked until the first game: its caption greyed
+		Assert.Equal(new Color32(100, 100, 100, 255), (Color32)SuckLess.Find<ButtonSprite>(Main.settings, "BTN Tuto").ws[0].color);
 	}
 
 	[Fact]

@@ -122,7 +122,13 @@ public class RuleTests : GameTest {
 		Assert.Equal(501f, GameObject.Find("Right").transform.localPosition.x);		// Panel
 		Assert.Equal(0f, GameObject.Find("Left").transform.localPosition.x);
 		Assert.Equal(499f, GameObject.Find("Right").GetComponent<BoxCollider>().size.x);
-		Assert.NotNull(GameObject.Find("tuto_hand").GetComponent<MeshRenderer>());		// GUI_Texture
+		GUI_Texture hand = GameObject.Find("tuto_hand").GetComponent<GUI_Texture>();		// GUI_Texture
+		Assert.NotNull(hand.GetComponent<MeshRenderer>());
+		hand.Visible = false;
+		Host.Wait(0.1f);
+		hand.Visible = true;
+		Host.Wait(0.1f);
+		Assert.True(hand.gameObject.activeSelf);
 		TapSpots();
 		Host.Wait(4);
 		ParticleSystem[] confetti = GameObject.Find("Confetti").GetComponentsInChildren<ParticleSystem>();
