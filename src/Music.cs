@@ -151,11 +151,12 @@ public class Music : MonoBehaviour
 
     IEnumerator DoFade(Media.Music m, bool state, System.Func<float, float> map)
     {
-        // For a fade-in, start is taken before the wait, so the ramp begins already advanced.
+        // For a fade-in, start is taken again after the wait, so the ramp begins at 0.
         float start = Time.time;
         if (state)
         {
             yield return new WaitForSeconds(fade_time);
+            start = Time.time;
         }
         float musicVolume = 1;
         // Clips whose names match no case keep a volume of 1.

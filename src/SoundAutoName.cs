@@ -6,7 +6,7 @@ public class SoundAutoName : MonoBehaviour
 	void Start()
 	{
 		AudioSource asource = SuckLess.Get<AudioSource>(gameObject);
-		// Renames the object after its AudioSource.
-		gameObject.name = asource.name;
+		// Renames the object after its AudioSource's clip.
+		gameObject.name = asource.clip.name;
 	}
 }

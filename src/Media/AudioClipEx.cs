@@ -60,9 +60,10 @@ namespace Media
 		{
 			if(_loaded) {
 				_loaded = false;
+				// Unloads the clip's data; the next use of clip loads it again.
+				if(_clip != null)
+					Resources.UnloadAsset(_clip);
 				_clip = null;
-				// Forces a collection so the dropped clip can be unloaded.
-				System.GC.Collect();
 			}
 		}
 

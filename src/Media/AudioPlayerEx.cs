@@ -12,7 +12,7 @@ public class AudioPlayerEx
 {
 	/// <summary>
 	/// Volume applied to the next effect started by playSound. checkAudioClip overwrites it, and an
-	/// unlisted clip name keeps whatever value the previous lookup left.
+	/// unlisted clip name gives 1.
 	/// </summary>
 	private static float clipVolume = 1f;
 	#region Getters/Setters
@@ -125,9 +125,10 @@ public class AudioPlayerEx
 
 	/// <summary>
 	/// This maps a clip name to its configured globalMulVolume and stores it in clipVolume. Names
-	/// must match the asset names exactly, case included.
+	/// must match the asset names exactly, case included; an unlisted name gives 1.
 	/// </summary>
 	public static void checkAudioClip(bool isMusic,AudioClip clip){
+		AudioPlayerEx.clipVolume = 1f;
 		if (isMusic) {
 			switch (clip.name) {
 			case "Music_ingame1":
@@ -324,8 +325,9 @@ public class AudioPlayerEx
 			vol =SoundEventManager.I.findcfg (SoundsList.I.m_victory).globalMulVolume;
 			break;
 		}
-		// A zero fade starts at full configured volume and cancels any running fade-in or fade-out
-		// on slot 0.
+		AudioPlayerEx.musicVolume = vol;
+		// A zero fade starts at full configured volume and cancels any running fade-in, fade-out
+		// or pause fade on slot 0.
 		if (fade == 0f)
 		{
 			AudioPlayerEx.listAudio[0].volume = vol;
@@ -335,14 +337,17 @@ public class AudioPlayerEx
 			clip.source = AudioPlayerEx.listAudio[0];
 			AudioPlayerEx.fadePlay = false;
 			AudioPlayerEx.fadeStop = false;
+			AudioPlayerEx.fadePause = false;
 		}
 		else
 		{
-			// A fade-in ramps from 0 to 1, not to the configured vol, so the per-clip volume is
-			// lost once the fade finishes.
+			// A fade-in ramps from 0 to the configured vol and cancels any running fade-out or
+			// pause fade on slot 0.
 			AudioPlayerEx.timeCur = 0f;
 			AudioPlayerEx.timeFade = fade;
 			AudioPlayerEx.fadePlay = true;
+			AudioPlayerEx.fadeStop = false;
+			AudioPlayerEx.fadePause = false;
 			AudioPlayerEx.listAudio[0].volume = 0f;
 			AudioPlayerEx.listAudio[0].clip = clip.clip;
 			AudioPlayerEx.listAudio[0].loop = true;
@@ -354,12 +359,15 @@ public class AudioPlayerEx
 	/// <summary>
 	/// This crossfades into slot 1 while slot 0 fades out. When it completes, FixedUpdate swaps the
 	/// two so slot 0 is always the current music. With fade 0, the first FixedUpdate tick gives
-	/// timeCur greater than 0, so the swap happens at once.
+	/// timeCur greater than 0, so the swap happens at once. The incoming music rises to its
+	/// configured volume.
 	/// </summary>
 	public static void playFade2Music(AudioClipEx clip, float fade = 0)
 	{
 		if (!AudioPlayerEx.musicEnabled)
 			return;
+		AudioPlayerEx.checkAudioClip(true, clip.clip);
+		AudioPlayerEx.musicVolume = AudioPlayerEx.clipVolume;
 		AudioPlayerEx.timeCur = 0f;
 		AudioPlayerEx.timeFade = fade;
 		AudioPlayerEx.fade2Music = true;
@@ -386,13 +394,14 @@ public class AudioPlayerEx
 	}
 
 	/// <summary>
-	/// Unlike the other fade starters, this does not reset timeCur, so the fade continues from
-	/// wherever timeCur stands.
+	/// A positive fade lowers slot 0 to silence over fade seconds, then stops it; otherwise it stops
+	/// at once.
 	/// </summary>
 	public static void stopMusic(float fade)
 	{
 		if (fade > 0f)
 		{
+			AudioPlayerEx.timeCur = 0f;
 			AudioPlayerEx.fadeStop = true;
 			AudioPlayerEx.timeFade = fade;
 		}
@@ -428,10 +437,12 @@ public class AudioPlayerEx
 			return;
 		if (AudioPlayerEx.listAudio[0].clip != null)
 		{
+			// A running pause fade is cancelled, so it cannot pause the resumed music.
+			AudioPlayerEx.fadePause = false;
 			if (fade == 0f)
 			{
-				// An unfaded resume always restores full volume, ignoring the per-clip setting.
-				AudioPlayerEx.listAudio[0].volume = 1f;
+				// An unfaded resume restores the music's configured volume.
+				AudioPlayerEx.listAudio[0].volume = AudioPlayerEx.musicVolume;
 				AudioPlayerEx.listAudio[0].Play();
 			}
 			else
@@ -455,6 +466,9 @@ public class AudioPlayerEx
 	private static Dictionary<string, int> thirdLookup;
 	private static float timeCur;
 	private static float timeFade;
+	// The configured volume of the current music (or of the incoming one during a crossfade),
+	// which fade-ins and resumes reach.
+	private static float musicVolume = 1f;
 
 	#endregion
 
@@ -480,7 +494,7 @@ public class AudioPlayerEx
 				num = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
 			AudioPlayerEx.listAudio[0].volume = 1f - num;
-			AudioPlayerEx.listAudio[1].volume = num;
+			AudioPlayerEx.listAudio[1].volume = num * AudioPlayerEx.musicVolume;
 			if (num == 1f)
 			{
 				AudioPlayerEx.listAudio[0].Stop();
@@ -544,7 +558,7 @@ public class AudioPlayerEx
 			{
 				num = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
-			AudioPlayerEx.listAudio[0].volume = num;
+			AudioPlayerEx.listAudio[0].volume = num * AudioPlayerEx.musicVolume;
 			if (num == 1f)
 			{
 				AudioPlayerEx.fadePlay = false;
@@ -562,12 +576,14 @@ public class AudioPlayerEx
 
 	public static void toggleMusic()
 	{
-		// Turning music off also stops it immediately. Turning it on does not restart anything;
-		// the caller must play music again.
+		// Turning music off also stops it immediately, a running crossfade included. Turning it on
+		// does not restart anything; the caller must play music again.
 		if (AudioPlayerEx.musicEnabled)
 		{
 			AudioPlayerEx.MusicEnabled = false;
 			AudioPlayerEx.stopMusic(0f);
+			AudioPlayerEx.fade2Music = false;
+			AudioPlayerEx.listAudio[1].Stop();
 		}
 		else
 			AudioPlayerEx.MusicEnabled = true;
