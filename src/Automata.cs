@@ -258,7 +258,7 @@ public class Automata : MonoBehaviour {
 		// before the swap (with an old screen) or after it (without one).
 		System.Action hider = delegate() {
 			if (target != null) SetState(target, false);
-			if (current != null) {
+			if (stage != null) {
 				active_layer = stage.layer;
 				SuckLess.Get<UICamera>(stage, "Camera").eventReceiverMask = (1 << active_layer);
 			}
