@@ -394,8 +394,9 @@ public class HUD : Stage
 			helpers.Value = 2;
 			if (Pref.I.Tuto.Value == false)
 			{
-				SuckLess.Get<ButtonSprite>(help).state = ButtonSprite.S.INACTIVE;
-				SuckLess.Get<ButtonSprite>(help).state_factor = helpers.Value;
+				ButtonSprite bs_help = SuckLess.Get<ButtonSprite>(help);
+				bs_help.state = ButtonSprite.S.INACTIVE;
+				bs_help.state_factor = helpers.Value;
 			}
 		}
 
