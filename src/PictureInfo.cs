@@ -1,47 +1,20 @@
-using UnityEngine;
-
-public sealed class PictureBlocInfo
-{
-    public int X;
-    public int Y;
-    public int W;
-    public int H;
-    public string Name;
-}
-
-public sealed class PictureUtils
+/// <summary>
+/// Plain data; Blocs starts null, and nothing ties it to Width or Height.
+/// </summary>
+public sealed class PictureInfo
 {
     /// <summary>
-    /// Layout format: width, height and bloc count as little-endian ints, then per bloc X, Y, W, H
-    /// ints and a length-prefixed ASCII name.
+    /// The width (in blocs) of the picture.
     /// </summary>
-    public static PictureInfo LoadInfo(string pAssetName)
-    {
-        TextAsset textAsset = Resources.Load<TextAsset>(pAssetName);
-        ByteStreamReader bsr = new ByteStreamReader(textAsset.bytes);
+    public int Width;
 
-        PictureInfo info = new PictureInfo();
-        info.Width = bsr.ReadInt();
-        info.Height = bsr.ReadInt();
-        int blocs = bsr.ReadInt();
+    /// <summary>
+    /// The height (in blocs) of the picture.
+    /// </summary>
+    public int Height;
 
-        info.Blocs = new PictureBlocInfo[blocs];
-
-        for (int n = 0; n < blocs; ++n)
-        {
-            PictureBlocInfo bloc = new PictureBlocInfo();
-            bloc.X = bsr.ReadInt();
-            bloc.Y = bsr.ReadInt();
-            bloc.W = bsr.ReadInt();
-            bloc.H = bsr.ReadInt();
-            bloc.Name = bsr.ReadLString();
-
-            info.Blocs[n] = bloc;
-        }
-        
-        Resources.UnloadAsset(textAsset);
-        
-        return info;
-    }
-    
+    /// <summary>
+    /// The blocs of the picture
+    /// </summary>
+    public PictureBlocInfo[] Blocs;
 }
