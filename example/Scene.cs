@@ -19,7 +19,7 @@ public static class Scene {
 		"Google+", "Facebook", "Alert", "Notice", "Rate", "DDOL" };
 
 	// Achievement list entries, by VisualAchievement.index: translation id (texts id_title, id_descr) and the name the
-	// game services know it by (MyEventHandler's names; entries 19, 22 and 26 carry a show's name there, see the report)
+	// game services know it by (MyEventHandler's names; entries 19, 22 and 26 carry a show's name there)
 	static readonly string[,] achievements = {
 		{ "facebook", "Fan" }, { "share", "Share Your Joy" }, { "one_star", "One Star" }, { "two_stars", "Two Stars" },
 		{ "three_stars", "Three Stars" }, { "discovery", "The Ultimate Discovery" }, { "sprint", "Sprint to the Finish Line" },

@@ -25,8 +25,6 @@ public class RuleTests : GameTest {
 		return Regex.Matches(screen, "lbl_star_").Count;
 	}
 
-	// ---- one test a job ----
-
 	[Fact]
 	public void AchievementsShowPercentsNotifyOneAtATimeAndComeBackFromTheServices() {
 		PlayerPrefs.SetInt("stat_2players", 5);
@@ -177,8 +175,6 @@ public class RuleTests : GameTest {
 			Assert.Equal(f.star >= 3, ScreenPrint.Visible(f.crown.GetComponent<UILabel>()));
 		}
 	}
-
-	// ---- the rules the jobs rest on ----
 
 	[Theory]
 	[InlineData(0.5f, 0, 0, 0, 0.5f)]		// inside: the larger axis ratio
