@@ -458,7 +458,7 @@ public class Automata : MonoBehaviour {
 			icon_alert = SuckLess.Find<PSD_Layer>(Main.goodjob_classic, "goodjob_icn_alert");
 			if (!Pref.I.introPlayed.Value)
             {
-				SuckLess.Find<ButtonSprite>(Main.goodjob_classic, "BTN Shop").state = 2;
+				SuckLess.Find<ButtonSprite>(Main.goodjob_classic, "BTN Shop").state = ButtonSprite.S.UNUSABLE;
 			}
 		}else if (p == Main.goodjob_twoplayers)
         {

@@ -238,7 +238,7 @@ public class ButtonSprite : MonoBehaviour
 		if (Time.time - D.quittingTime < 1.0f)
 		    return;
 
-        if (state == 2)
+        if (state == S.UNUSABLE)
         {
             // locked
             if (p) SoundEventManager.I.Play(SoundsList.I.sfx_menu_wrong);
@@ -251,15 +251,15 @@ public class ButtonSprite : MonoBehaviour
 
 	void State (int i)
     {
-		// The help button is special: state 6 matches none of its slots, so it hides while the
+		// The help button is special: S.DISABLED matches none of its slots, so it hides while the
 		// tutorial condition holds. Which condition applies depends on the "helpers" setting.
 		if ( _CachedName == "BTN Help" )  {
 			if (( Pref.I == null ) || ( HUD.I == null ) ) {
 				state = i ;
 			} else if ( Memory.Get("helpers",2).Value == 0 ) {
-				state = ( Memory.Get("tuto",true).Value ) && ( HUD.I.nb_found >= 2 ) ? i : 6 ;
+				state = ( Memory.Get("tuto",true).Value ) && ( HUD.I.nb_found >= 2 ) ? i : S.DISABLED ;
 			} else {
-				state = ( Memory.Get("tuto",true).Value ) && ( HUD.I.nb_found < 2 ) ? 6 : i ;
+				state = ( Memory.Get("tuto",true).Value ) && ( HUD.I.nb_found < 2 ) ? S.DISABLED : i ;
 			}
 		} else {
 			state = i ;
@@ -365,7 +365,7 @@ public class ButtonSprite : MonoBehaviour
             if (modeIcn != null)
             {
                 // The mode icon hides only in the locked state.
-                modeIcn.is_visible = state != 2;
+                modeIcn.is_visible = state != S.UNUSABLE;
             }
 		}
 	}

@@ -27,9 +27,9 @@ public class Choose : MonoBehaviour {
 		int   n = 0 ;
 		int   i = 0 ;
 		foreach (ButtonSprite h in choices) {
-			// Locked choices keep state 2; the other unselected choices are released.
-			if ((g != h) && (h.state != 2)) {
-				h.state = 0;
+			// Locked choices stay locked; the other unselected choices are released.
+			if ((g != h) && (h.state != ButtonSprite.S.UNUSABLE)) {
+				h.state = ButtonSprite.S.INACTIVE;
 			}
 			if (h == g) {
 				n = i;

@@ -237,7 +237,7 @@ public class HUD : Stage
 
 		GameObject mark_prototype 	= SuckLess.RecChild(gameObject, "ingame_spot_green_on");						// black prototype
 		// Mode 3 uses blue found marks for the first player.
-		if (DDOL_Mode.Instance.modeID == 3)
+		if (DDOL_Mode.Instance.modeID == MagmaMenu.MODE_TWO_PLAYERS)
 			mark_prototype = SuckLess.RecChild(gameObject, "ingame_spot_blue_on");
 		GameObject mark_prototype_bg 	= SuckLess.RecChild(gameObject, "ingame_spot_bg");							// white prototype
 		GameObject clock_prototype_bg	= SuckLess.RecChild(gameObject, "ingame_timer_bg");
@@ -288,7 +288,7 @@ public class HUD : Stage
 
 			// In mode 2 the placeholders fly toward the stop button and the found marks are never
 			// shown.
-			if (MagmaMenu.I.mode == 2)
+			if (MagmaMenu.I.mode == MagmaMenu.MODE_BLIND)
 			{
 				StartCoroutine(DisapearMark(g));
 				f.SetActive(false);
@@ -475,7 +475,7 @@ public class HUD : Stage
 				// NOTE: Only do this once!
 				if (clockIsPlaying == false)
 				{
-					if (MagmaMenu.I.mode == 1)		// INFO: skip some sound to match player speed
+					if (MagmaMenu.I.mode == MagmaMenu.MODE_FAST)		// INFO: skip some sound to match player speed
 					{
 						StartCoroutine("ClockDelay", 0.3f);
 					}
@@ -515,7 +515,7 @@ public class HUD : Stage
 		}
 	}
 
-	bool is_fast { get { return (MagmaMenu.I.mode == 1); } }
+	bool is_fast { get { return (MagmaMenu.I.mode == MagmaMenu.MODE_FAST); } }
 
 	/// <summary>
 	/// Ticking starts in the last 2 s in fast mode and the last 8 s otherwise.
@@ -592,7 +592,7 @@ public class HUD : Stage
 			spot = "ingame_spot_yellow_on";
 
 		}
-		else if (DDOL_Mode.Instance.modeID == 3)
+		else if (DDOL_Mode.Instance.modeID == MagmaMenu.MODE_TWO_PLAYERS)
 		{
 			if (player == 0)
 			{

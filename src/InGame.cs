@@ -678,7 +678,7 @@ public class InGame : Stage {
 			GameObject copy = null;
 			// Mode 2 gets no flying copy. The same condition guards the later setup and MoveCopy,
 			// so copy is non-null wherever it is used.
-			if(!cheated && DDOL_Mode.Instance.modeID != 2) {
+			if(!cheated && DDOL_Mode.Instance.modeID != MagmaMenu.MODE_BLIND) {
 				copy = Instantiate(prefab_found2) as GameObject;
 			}
 		string spriteName = "ingame_spot_green";
@@ -750,7 +750,7 @@ public class InGame : Stage {
 			
 			tw.Init();
 		}
-		if (!cheated && DDOL_Mode.Instance.modeID != 2) {
+		if (!cheated && DDOL_Mode.Instance.modeID != MagmaMenu.MODE_BLIND) {
 			
 			copy.SetActive (false);
 			copy.transform.SetParent(
@@ -773,7 +773,7 @@ public class InGame : Stage {
 		// find[0] sound, then is incremented to give the found count.
 		int found_target_id = found_targets.Count;
 		HUD.I.FoundBy(found_target_id, id, cheated);
-		if (!cheated && DDOL_Mode.Instance.modeID != 2) {
+		if (!cheated && DDOL_Mode.Instance.modeID != MagmaMenu.MODE_BLIND) {
 			StartCoroutine (MoveCopy (copy, found_target_id));
 		}
 		found_targets.Add(g);

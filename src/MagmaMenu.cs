@@ -223,7 +223,7 @@ public class MagmaMenu : MonoBehaviour
 			if(!CheckAmazon.is_Amazon)
 			{
 				googleplus = GameObject.Find("BTN Google+").GetComponent<ButtonSprite>();
-				googleplus.state = 2;
+				googleplus.state = ButtonSprite.S.UNUSABLE;
 				if(GameObject.Find("BTN Google+ DC"))
 					googleplusDC = GameObject.Find("BTN Google+ DC").GetComponent<ButtonSprite>();
 			}
@@ -253,7 +253,7 @@ public class MagmaMenu : MonoBehaviour
 						if(btn.name.Contains("lbl"))
 							btn.GetComponent<PSD_Layer>().is_visible = false;
 						else
-							btn.GetComponent<ButtonSprite>().initial_state = 2;
+							btn.GetComponent<ButtonSprite>().initial_state = ButtonSprite.S.UNUSABLE;
 			}
 			else
 			{
@@ -262,7 +262,7 @@ public class MagmaMenu : MonoBehaviour
 						if(btn.name.Contains("lbl"))
 							btn.GetComponent<PSD_Layer>().is_visible = true;
 						else
-							btn.GetComponent<ButtonSprite>().initial_state = 0;
+							btn.GetComponent<ButtonSprite>().initial_state = ButtonSprite.S.INACTIVE;
 			}
 		}
 		
@@ -297,8 +297,8 @@ public class MagmaMenu : MonoBehaviour
 				{
 					if(Pref.I.introPlayed.Value)
 					{
-						difficulty = 0;
-						mode = 4;
+						difficulty = DIFF_EASY;
+						mode = MODE_FREE;
 						SetDifficultyMode();
 					}
 
@@ -570,7 +570,7 @@ public class MagmaMenu : MonoBehaviour
 				if(!InGame.I.MakeAnim(true)) return;
 				HUD.I.HideSelf(true);
 				Automata.I.ShowPopup(Main.pause);
-				DDOL_Pause.Instance.btnHome.state = Pref.I.introPlayed.Value ? 0 : 2;
+				DDOL_Pause.Instance.btnHome.state = Pref.I.introPlayed.Value ? ButtonSprite.S.INACTIVE : ButtonSprite.S.UNUSABLE;
 			});
 			yield return 0;
 		}
@@ -690,8 +690,8 @@ public class MagmaMenu : MonoBehaviour
 				CloudManager.Instance.firstGame.val = Pref.I.Tuto.Value;
 				Pref.I.Tuto.Refresh();
 				
-				difficulty = 0;
-				mode = 4;
+				difficulty = DIFF_EASY;
+				mode = MODE_FREE;
 				SetDifficultyMode();
 				
 				if(DDOL_Background.Instance.homeAnim.Length > 0)

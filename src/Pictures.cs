@@ -122,7 +122,7 @@ public sealed class Pictures
         bool show_button_buy_coins = numLevelsUnlocked == _Pictures.Length;
         if (show_button_buy_coins && GameObject.Find("BTN Buy More Coins") != null)
         {
-            GameObject.Find("BTN Buy More Coins").GetComponent<ButtonSprite>().state = 2;
+            GameObject.Find("BTN Buy More Coins").GetComponent<ButtonSprite>().state = ButtonSprite.S.UNUSABLE;
         }
     }
 

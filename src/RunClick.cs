@@ -38,9 +38,9 @@ public class RunClick : MonoBehaviour
 	public void OnClick() {
 		// As ButtonSprite does: input right after a quit request is dropped.
 		if (Time.time - D.quittingTime < 1f) return;
-		// A locked button (state 2) plays its own "wrong" sound on press and does nothing.
+		// A locked button plays its own "wrong" sound on press and does nothing.
 		ButtonSprite b = GetComponent<ButtonSprite>();
-		if (b != null && b.state == 2) return;
+		if (b != null && b.state == ButtonSprite.S.UNUSABLE) return;
 		if (!noSound) Extend_Sound.P(sfx != null || MakeSound.I == null ? sfx : MakeSound.I.sfx_menu_click);
 		if (!noTrack) D.track("click/" + name);
 		if (Run != null) Run();

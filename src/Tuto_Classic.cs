@@ -132,7 +132,7 @@ public class Tuto_Classic : MonoBehaviour {
 		// Compares a count with the float 2, so the hint buttons unlock exactly when the second
 		// difference is found.
 		if (HUD.I.nb_found == nbMaxHelp && btns_Hint.Length>0 && !btns_Hint[0].enabled) {
-			btn_Hint.state = 0;
+			btn_Hint.state = ButtonSprite.S.INACTIVE;
 			btn_Hint.state_factor = 2;
 			foreach(AnimLive a in btns_Hint)
 			{
@@ -141,7 +141,7 @@ public class Tuto_Classic : MonoBehaviour {
 		}
 		else if(HUD.I.nb_found < nbMaxHelp)
 		{
-			btn_Hint.state = 6;
+			btn_Hint.state = ButtonSprite.S.DISABLED;
 		}
 
 

@@ -59,7 +59,7 @@ public class GoodJob : Stage
         {
             first = true;
             MagmaMenu.I.first_game.Value = false;
-            Main.mode.Get<ModeScreen>().mode.selection = 0;
+            Main.mode.Get<ModeScreen>().mode.selection = MagmaMenu.MODE_CLASSIC;
         }
         if(lbl_errors != null)
         {
@@ -231,21 +231,21 @@ public class GoodJob : Stage
             if(equality)
             {
                 Achievements.I.nb_2players_equality.Value += 1;
-                star_right.star = star_left.star = 2;
+                star_right.star = star_left.star = StarFace.OK;
             }
             else
             {
                 if(p1_victory)
                 {
-                    // The winner's face gets 4 when the lead is more than one find, or 3 for a
-                    // lead of exactly one; the loser gets 0 or 1 to match.
-                    star_right.star = (HUD.I.nb_found_p1 - HUD.I.nb_found_p2 > 1) ? 4 : 3;
-                    star_left.star = (HUD.I.nb_found_p1 - HUD.I.nb_found_p2 > 1) ? 0 : 1;
+                    // The winner's face is WINNER when the lead is more than one find, or GOOD for a
+                    // lead of exactly one; the loser gets LOOSER or NOTBAD to match.
+                    star_right.star = (HUD.I.nb_found_p1 - HUD.I.nb_found_p2 > 1) ? StarFace.WINNER : StarFace.GOOD;
+                    star_left.star = (HUD.I.nb_found_p1 - HUD.I.nb_found_p2 > 1) ? StarFace.LOOSER : StarFace.NOTBAD;
                 }
                 else
                 {
-                    star_right.star = (HUD.I.nb_found_p2 - HUD.I.nb_found_p1 > 1) ? 0 : 1;
-                    star_left.star = (HUD.I.nb_found_p2 - HUD.I.nb_found_p1 > 1) ? 4 : 3;
+                    star_right.star = (HUD.I.nb_found_p2 - HUD.I.nb_found_p1 > 1) ? StarFace.LOOSER : StarFace.NOTBAD;
+                    star_left.star = (HUD.I.nb_found_p2 - HUD.I.nb_found_p1 > 1) ? StarFace.WINNER : StarFace.GOOD;
                 }
             }
 
