@@ -116,8 +116,7 @@ public class Shop : MonoBehaviour
 		{
 			if (!item.available.Value)
 			{
-				string text2 = text;
-				text = text2 + "  " + item.atlas;
+				text = text + "  " + item.atlas;
 			}
 		}
 		return text;
@@ -135,10 +134,10 @@ public class Shop : MonoBehaviour
 		do
 		{
 			int money = Pref.I.Money.Value;
-			bool flag = money >= NowCost();
-			private_btn_shop_indice.is_visible = flag;
-			goodjob_icn_alert.is_visible = flag;
-			goodjob2p_icn_alert.is_visible = flag;
+			bool affordable = money >= NowCost();
+			private_btn_shop_indice.is_visible = affordable;
+			goodjob_icn_alert.is_visible = affordable;
+			goodjob2p_icn_alert.is_visible = affordable;
 			yield return new WaitForSeconds(0.1f);
 		}
 		while (true);
@@ -198,25 +197,24 @@ public class Shop : MonoBehaviour
 		{
 			mask.SetActive(true);
 			fingers[0].SetActive(true);
-			TweenPosition component = fingers[0].GetComponent<TweenPosition>();
+			TweenPosition tween = fingers[0].GetComponent<TweenPosition>();
 			// Finger sits 30 px inside the right edge of the Buy button and bobs 20 px up-right.
-			component.from = btnBuy.ws[0].transform.localPosition + new Vector3((float)btnBuy.ws[0].width / 2f - 30f, 0f, 0f);
-			component.to = component.from + new Vector3(20f, 20f, 0f);
-			component.PlayForward();
+			tween.from = btnBuy.ws[0].transform.localPosition + new Vector3(btnBuy.ws[0].width / 2f - 30f, 0f, 0f);
+			tween.to = tween.from + new Vector3(20f, 20f, 0f);
+			tween.PlayForward();
 			btnBuy.gameObject.SetActive(true);
-			foreach (UIWidget planch2 in planches)
+			foreach (UIWidget planch in planches)
 			{
-				planch2.depth -= 30;
+				planch.depth -= 30;
 			}
-			foreach (Transform child2 in slideshow.children)
+			foreach (Transform child in slideshow.children)
 			{
-				child2.GetComponent<UIWidget>().depth -= 30;
+				child.GetComponent<UIWidget>().depth -= 30;
 			}
-			UIWidget[] ws = btnBuy.ws;
-			foreach (UIWidget uIWidget in ws)
+			foreach (UIWidget widget in btnBuy.ws)
 			{
-				uIWidget.GetComponent<AnimLive>().enabled = true;
-				uIWidget.depth += 30;
+				widget.GetComponent<AnimLive>().enabled = true;
+				widget.depth += 30;
 			}
 			icnCoins.depth += 30;
 			lblCoins.depth += 30;
@@ -227,19 +225,17 @@ public class Shop : MonoBehaviour
 			mask.SetActive(true);
 			fingers[0].SetActive(false);
 			btnBuy.gameObject.SetActive(false);
-			UIWidget[] ws = btnBuy.ws;
-			foreach (UIWidget uIWidget2 in ws)
+			foreach (UIWidget widget in btnBuy.ws)
 			{
-				uIWidget2.GetComponent<AnimLive>().enabled = false;
-				uIWidget2.depth -= 30;
-				uIWidget2.transform.localScale = Vector3.one;
+				widget.GetComponent<AnimLive>().enabled = false;
+				widget.depth -= 30;
+				widget.transform.localScale = Vector3.one;
 			}
 			icnCoins.depth -= 30;
 			lblCoins.depth -= 30;
-			UIWidget[] array = totalCoins;
-			foreach (UIWidget uIWidget3 in array)
+			foreach (UIWidget widget in totalCoins)
 			{
-				uIWidget3.depth += 30;
+				widget.depth += 30;
 			}
 			// The shown deduction is the price NowCost last stored, i.e. the price just paid.
 			coinsDecrement.GetComponent<UILabel>().text = "-" + CloudManager.Instance.shopPrice.ToString();
@@ -257,21 +253,19 @@ public class Shop : MonoBehaviour
 			mask.SetActive(true);
 			coinsDecrement.gameObject.SetActive(false);
 			fingers[1].SetActive(true);
-			TweenPosition component = fingers[1].GetComponent<TweenPosition>();
-			component.from = btnBack.ws[1].transform.localPosition + new Vector3((float)btnBack.ws[0].width / 2f - 10f, 0f, 0f);
-			component.to = component.from + new Vector3(20f, -20f, 0f);
-			component.PlayForward();
+			TweenPosition tween = fingers[1].GetComponent<TweenPosition>();
+			tween.from = btnBack.ws[1].transform.localPosition + new Vector3(btnBack.ws[0].width / 2f - 10f, 0f, 0f);
+			tween.to = tween.from + new Vector3(20f, -20f, 0f);
+			tween.PlayForward();
 			btnBack.gameObject.SetActive(true);
-			UIWidget[] array = totalCoins;
-			foreach (UIWidget uIWidget4 in array)
+			foreach (UIWidget widget in totalCoins)
 			{
-				uIWidget4.depth -= 30;
+				widget.depth -= 30;
 			}
-			UIWidget[] ws = btnBack.ws;
-			foreach (UIWidget uIWidget5 in ws)
+			foreach (UIWidget widget in btnBack.ws)
 			{
-				uIWidget5.GetComponent<AnimLive>().enabled = true;
-				uIWidget5.depth += 30;
+				widget.GetComponent<AnimLive>().enabled = true;
+				widget.depth += 30;
 			}
 			break;
 		}
@@ -282,12 +276,11 @@ public class Shop : MonoBehaviour
 			btnNext.SetActive(true);
 			btnPrev.SetActive(true);
 			btnBack.gameObject.SetActive(true);
-			UIWidget[] ws = btnBack.ws;
-			foreach (UIWidget uIWidget6 in ws)
+			foreach (UIWidget widget in btnBack.ws)
 			{
-				uIWidget6.GetComponent<AnimLive>().enabled = false;
-				uIWidget6.depth -= 30;
-				uIWidget6.transform.localScale = Vector3.one;
+				widget.GetComponent<AnimLive>().enabled = false;
+				widget.depth -= 30;
+				widget.transform.localScale = Vector3.one;
 			}
 			btnBuy.gameObject.SetActive(true);
 			if (btnBuyMoney != null)
@@ -309,7 +302,7 @@ public class Shop : MonoBehaviour
 			}
 			// Clearing TutoShop here is what lets StopAnimSlideshow stop the coroutine afterwards.
 			Pref.I.TutoShop.Value = false;
-			if ((bool)Automata.I.GetComponent<GameServicesState>())
+			if (Automata.I.GetComponent<GameServicesState>())
 			{
 				Automata.I.GetComponent<GameServicesState>().CallBackEndTuto();
 			}
@@ -335,7 +328,7 @@ public class Shop : MonoBehaviour
 	{
 		// While the tutorial runs the animation is deliberately left going even when the shop is
 		// disabled.
-		if (!(Pref.I == null) && !Pref.I.TutoShop.Value && inAnimSlideshow != null)
+		if (Pref.I != null && !Pref.I.TutoShop.Value && inAnimSlideshow != null)
 		{
 			StopCoroutine(inAnimSlideshow);
 			Automata.I.alert_newPlanche.SetActive(false);
@@ -358,7 +351,7 @@ public class Shop : MonoBehaviour
 				yield return new WaitForSeconds(delay);
 				slideshow.Prev();
 				// Pictures.Count of 2 would divide by zero here and in the other branch.
-				delay -= 1f / (float)(Pictures.Count - 2);
+				delay -= 1f / (Pictures.Count - 2);
 			}
 			StartCoroutine(Wait(1f, 1));
 		}
@@ -375,7 +368,7 @@ public class Shop : MonoBehaviour
 			{
 				yield return new WaitForSeconds(delay);
 				slideshow.Next();
-				delay -= 0.5f / (float)(Pictures.Count - 2);
+				delay -= 0.5f / (Pictures.Count - 2);
 			}
 			CheckIfIsNewPicture();
 			Automata.I.alert_newPlanche.SetActive(false);
@@ -477,11 +470,11 @@ public class Shop : MonoBehaviour
 
 	public void MoveImageToPrivateZone()
 	{
-		UITexture uITexture = slideshow.children[slideshow.current].gameObject.Get<UITexture>();
-		UITexture uITexture2 = new GameObject("copy of " + uITexture.name).Add<UITexture>();
-		uITexture2.mainTexture = uITexture.mainTexture;
-		uITexture2.transform.position = uITexture.transform.position;
-		uITexture2.transform.localScale = uITexture.transform.localScale;
+		UITexture source = slideshow.children[slideshow.current].gameObject.Get<UITexture>();
+		UITexture copy = new GameObject("copy of " + source.name).Add<UITexture>();
+		copy.mainTexture = source.mainTexture;
+		copy.transform.position = source.transform.position;
+		copy.transform.localScale = source.transform.localScale;
 	}
 
 	/// <summary>
@@ -572,7 +565,7 @@ public class Shop : MonoBehaviour
 	private void VisualTabRender()
 	{
 		ButtonSprite buttonSprite = (tab != 0) ? SuckLess.Find<ButtonSprite>(this, "BTN Shop Pack") : SuckLess.Find<ButtonSprite>(this, "BTN Shop Images");
-		if ((bool)buttonSprite)
+		if (buttonSprite)
 		{
 			buttonSprite.state = 1;
 		}
@@ -581,7 +574,7 @@ public class Shop : MonoBehaviour
 	private void VisualTabUnRender()
 	{
 		ButtonSprite buttonSprite = (tab == 0) ? SuckLess.Find<ButtonSprite>(this, "BTN Shop Pack") : SuckLess.Find<ButtonSprite>(this, "BTN Shop Images");
-		if ((bool)buttonSprite)
+		if (buttonSprite)
 		{
 			buttonSprite.state = 0;
 		}
@@ -620,10 +613,10 @@ public class Shop : MonoBehaviour
 		{
 			return;
 		}
-		int num = shop_list.children.Count;
+		int boardCount = shop_list.children.Count;
 		if (tab == 1 && OwnAllImages())
 		{
-			num = 0;
+			boardCount = 0;
 			if (!CheckAmazon.is_Amazon && PluginScript.Instance.inApp)
 			{
 				xs2.Visible(false);
@@ -650,18 +643,18 @@ public class Shop : MonoBehaviour
 		shop_prev = SuckLess.Find<ButtonSprite>(this, "BTN Shop Prev");
 		// Arrows need at least two boards; buy controls need at least one, otherwise "coming soon"
 		// shows.
-		bool visible = num > 1;
+		bool visible = boardCount > 1;
 		shop_next.SetVisible(visible);
 		shop_prev.SetVisible(visible);
-		ButtonSprite buttonSprite = SuckLess.Find<ButtonSprite>(this, "BTN Buy With Coins");
+		ButtonSprite buy_coins = SuckLess.Find<ButtonSprite>(this, "BTN Buy With Coins");
 		if (!CheckAmazon.is_Amazon && PluginScript.Instance.inApp)
 		{
 			buy_money = SuckLess.Find<ButtonSprite>(this, "BTN Buy With Money");
 			buy_pack = SuckLess.Find<ButtonSprite>(this, "BTN Buy Pack With Money");
 		}
-		visible = num > 0;
+		visible = boardCount > 0;
 		SuckLess.Find<UILabel>(this, "lbl_price_left").text = string.Empty + NowCost();
-		buttonSprite.SetVisible(tab == 0 && visible);
+		buy_coins.SetVisible(tab == 0 && visible);
 		if (!CheckAmazon.is_Amazon && PluginScript.Instance.inApp)
 		{
 			if ((bool)buy_money)
@@ -673,13 +666,13 @@ public class Shop : MonoBehaviour
 				buy_pack.SetVisible(tab == 1 && visible);
 			}
 		}
-		PSD_Layer pSD_Layer = SuckLess.Find<PSD_Layer>(this, "lbl_price_left");
+		PSD_Layer lbl_price = SuckLess.Find<PSD_Layer>(this, "lbl_price_left");
 		if (!CheckAmazon.is_Amazon && PluginScript.Instance.inApp)
 		{
 			lbl_money = SuckLess.Find<PSD_Layer>(this, "lbl_price_right");
 			lbl_money_pack = SuckLess.Find<PSD_Layer>(this, "lbl_price_pack");
 		}
-		pSD_Layer.is_visible = tab == 0 && visible;
+		lbl_price.is_visible = tab == 0 && visible;
 		if (!CheckAmazon.is_Amazon && PluginScript.Instance.inApp)
 		{
 			if ((bool)lbl_money)
@@ -726,24 +719,24 @@ public class Shop : MonoBehaviour
 				}
 			}
 		}
-		PSD_Layer pSD_Layer2 = SuckLess.Find<PSD_Layer>(this, "shop_icn_coin_buy");
-		pSD_Layer2.is_visible = tab == 0 && visible;
-		PSD_Layer pSD_Layer3 = SuckLess.Find<PSD_Layer>(this, "lbl_comingsoon");
-		pSD_Layer3.is_visible = !visible;
+		PSD_Layer icn_coin = SuckLess.Find<PSD_Layer>(this, "shop_icn_coin_buy");
+		icn_coin.is_visible = tab == 0 && visible;
+		PSD_Layer layer = SuckLess.Find<PSD_Layer>(this, "lbl_comingsoon");
+		layer.is_visible = !visible;
 		lbl_image_ident.gameObject.Get<PSD_Layer>().is_visible = visible;
-		pSD_Layer3 = SuckLess.Find<PSD_Layer>(this, "tmp_picture_border");
-		pSD_Layer3.is_visible = visible;
+		layer = SuckLess.Find<PSD_Layer>(this, "tmp_picture_border");
+		layer.is_visible = visible;
 		SuckLess.Find<PSD_Layer>(this, "shop_bg_images_ident").gameObject.SetActive(visible);
 		if (tab == 0)
 		{
 			// Shows 1-based position, e.g. "3 / 10".
-			lbl_image_ident.text = slideshow.current + 1 + " / " + num;
+			lbl_image_ident.text = slideshow.current + 1 + " / " + boardCount;
 		}
 		else if (slideshowPack.current == 0)
 		{
 			int count = xs1.children.Count;
-			string text2 = (count != 1) ? TextManager.translate["images"] : TextManager.translate["image"];
-			lbl_image_ident.text = count + " " + text2;
+			string unit = (count != 1) ? TextManager.translate["images"] : TextManager.translate["image"];
+			lbl_image_ident.text = count + " " + unit;
 			if (string.IsNullOrEmpty(PluginScript.Instance.listInApp[0].price) || CheckAmazon.is_Amazon)
 			{
 				lbl_money_pack.GetComponent<UILabel>().text = TextManager.translate["buy"];
@@ -767,50 +760,50 @@ public class Shop : MonoBehaviour
 	/// </summary>
 	private int NowCost()
 	{
-		int num = 0;
+		int owned = 0;
 		for (int i = 0; i < Pictures.Count; i++)
 		{
 			if (Pictures.Items[i].index > 0 && Pictures.Items[i].available.Value)
 			{
-				num++;
+				owned++;
 			}
 		}
-		int num2 = 0;
-		switch (num)
+		int price = 0;
+		switch (owned)
 		{
 		case 0:
-			num2 = Pref.firstPrice;
+			price = Pref.firstPrice;
 			break;
 		case 1:
-			num2 = 408;
+			price = 408;
 			break;
 		case 2:
-			num2 = 1360;
+			price = 1360;
 			break;
 		case 3:
-			num2 = 2040;
+			price = 2040;
 			break;
 		case 4:
-			num2 = 2448;
+			price = 2448;
 			break;
 		case 5:
-			num2 = 2720;
+			price = 2720;
 			break;
 		case 6:
-			num2 = 3400;
+			price = 3400;
 			break;
 		case 7:
-			num2 = 3808;
+			price = 3808;
 			break;
 		case 8:
-			num2 = 4080;
+			price = 4080;
 			break;
 		default:
-			num2 = 4080;
+			price = 4080;
 			break;
 		}
-		CloudManager.Instance.shopPrice = num2;
-		return num2;
+		CloudManager.Instance.shopPrice = price;
+		return price;
 	}
 
 	private IEnumerator CoinLoop()

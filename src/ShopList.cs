@@ -38,18 +38,16 @@ public class ShopList : MonoBehaviour
 			return;
 		}
 		should_refresh = false;
-		int num = 0;
 		foreach (Transform item in base.transform)
 		{
 			// Destroy is deferred to end of frame, so old and new children coexist until then.
 			Object.Destroy(item.gameObject);
-			num++;
 		}
 		Load();
-		Slideshow component = base.gameObject.GetComponent<Slideshow>();
-		if (component != null)
+		Slideshow slideshow = base.gameObject.GetComponent<Slideshow>();
+		if (slideshow != null)
 		{
-			component.Refresh();
+			slideshow.Refresh();
 		}
 	}
 
@@ -63,97 +61,92 @@ public class ShopList : MonoBehaviour
 
 	private void Load()
 	{
-		int num = 0;
-		Picture[] items = Pictures.Items;
-		foreach (Picture picture in items)
+		int count = 0;
+		foreach (Picture picture in Pictures.Items)
 		{
 			if (picture.available.Value == private_zone)
 			{
-				num++;
+				count++;
 			}
 		}
-		int num2 = 0;
-		textures = new Texture[num];
-		num2 = 0;
-		Picture[] items2 = Pictures.Items;
-		foreach (Picture picture2 in items2)
+		int i = 0;
+		textures = new Texture[count];
+		foreach (Picture picture in Pictures.Items)
 		{
-			if (picture2.available.Value == private_zone)
+			if (picture.available.Value == private_zone)
 			{
-				textures[num2] = picture2.background;
-				num2++;
+				textures[i] = picture.background;
+				i++;
 			}
 		}
-		num2 = 0;
-		int num3 = 0;
-		Slideshow component = base.gameObject.GetComponent<Slideshow>();
+		i = 0;
+		int pictureIndex = 0;
+		Slideshow slideshow = base.gameObject.GetComponent<Slideshow>();
 		Shop shop = null;
 		if (base.name == "Slideshow" && Main.shop != null)
 		{
 			shop = Main.shop.GetComponent<Shop>();
 		}
-		Texture[] array = textures;
-		foreach (Texture texture in array)
+		foreach (Texture texture in textures)
 		{
-			UITexture uITexture = new GameObject("Image " + num2).Add<UITexture>();
-			uITexture.gameObject.layer = base.gameObject.layer;
-			uITexture.mainTexture = texture;
-			uITexture.uvRect = new Rect(0f, 0.35f, 1f, 0.5f);
+			UITexture image = new GameObject("Image " + i).Add<UITexture>();
+			image.gameObject.layer = base.gameObject.layer;
+			image.mainTexture = texture;
+			image.uvRect = new Rect(0f, 0.35f, 1f, 0.5f);
 			// Crop height follows the slideshow target's aspect, e.g. 600 by 1200 gives 0.5;
 			// without a Slideshow 0.5 is used.
-			Vector2 size = ((!(component != null)) ? new Vector2(1f, 0.5f) : new Vector2(1f, (float)component.target.widg.height / (float)component.target.widg.width));
+			Vector2 size = ((slideshow == null) ? new Vector2(1f, 0.5f) : new Vector2(1f, (float)slideshow.target.widg.height / (float)slideshow.target.widg.width));
 			if (shop != null)
 			{
-				shop.planches.Add(uITexture);
+				shop.planches.Add(image);
 			}
 			// Advances to the next picture matching the filter so each child gets the index of the
 			// picture whose texture it shows; textures and this scan share the same order.
-			while (Pictures.Items[num3].available.Value != private_zone)
+			while (Pictures.Items[pictureIndex].available.Value != private_zone)
 			{
-				num3++;
+				pictureIndex++;
 			}
 			// Vertical crop offset is per picture, capped at 1 - height so the crop stays inside
 			// the texture; pictures from index 10 keep the default rect.
-			switch (num3)
+			switch (pictureIndex)
 			{
 			case 0:
-				uITexture.uvRect = new Rect(0f, (!(0.22f >= 1f - size.y)) ? 0.22f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.22f >= 1f - size.y)) ? 0.22f : (1f - size.y), size.x, size.y);
 				break;
 			case 1:
-				uITexture.uvRect = new Rect(0f, (!(0.26f >= 1f - size.y)) ? 0.26f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.26f >= 1f - size.y)) ? 0.26f : (1f - size.y), size.x, size.y);
 				break;
 			case 2:
-				uITexture.uvRect = new Rect(0f, (!(0.41f >= 1f - size.y)) ? 0.41f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.41f >= 1f - size.y)) ? 0.41f : (1f - size.y), size.x, size.y);
 				break;
 			case 3:
-				uITexture.uvRect = new Rect(0f, (!(0.15f >= 1f - size.y)) ? 0.15f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.15f >= 1f - size.y)) ? 0.15f : (1f - size.y), size.x, size.y);
 				break;
 			case 4:
-				uITexture.uvRect = new Rect(0f, (!(0.11f >= 1f - size.y)) ? 0.11f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.11f >= 1f - size.y)) ? 0.11f : (1f - size.y), size.x, size.y);
 				break;
 			case 5:
-				uITexture.uvRect = new Rect(0f, (!(0.15f >= 1f - size.y)) ? 0.15f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.15f >= 1f - size.y)) ? 0.15f : (1f - size.y), size.x, size.y);
 				break;
 			case 6:
-				uITexture.uvRect = new Rect(0f, (!(0f >= 1f - size.y)) ? 0f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0f >= 1f - size.y)) ? 0f : (1f - size.y), size.x, size.y);
 				break;
 			case 7:
-				uITexture.uvRect = new Rect(0f, (!(0.13f >= 1f - size.y)) ? 0.13f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.13f >= 1f - size.y)) ? 0.13f : (1f - size.y), size.x, size.y);
 				break;
 			case 8:
-				uITexture.uvRect = new Rect(0f, (!(0.14f >= 1f - size.y)) ? 0.14f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.14f >= 1f - size.y)) ? 0.14f : (1f - size.y), size.x, size.y);
 				break;
 			case 9:
-				uITexture.uvRect = new Rect(0f, (!(0.35f >= 1f - size.y)) ? 0.35f : (1f - size.y), size.x, size.y);
+				image.uvRect = new Rect(0f, (!(0.35f >= 1f - size.y)) ? 0.35f : (1f - size.y), size.x, size.y);
 				break;
 			}
-			uITexture.pivot = UIWidget.Pivot.TopLeft;
-			HasIndex hasIndex = uITexture.gameObject.Add<HasIndex>();
-			Picture picture3 = Pictures.Items[num3];
-			hasIndex.index = picture3.index;
-			num3++;
-			uITexture.transform.parent = base.transform;
-			num2++;
+			image.pivot = UIWidget.Pivot.TopLeft;
+			HasIndex hasIndex = image.gameObject.Add<HasIndex>();
+			hasIndex.index = Pictures.Items[pictureIndex].index;
+			pictureIndex++;
+			image.transform.parent = base.transform;
+			i++;
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Media {
@@ -89,7 +88,7 @@ public class AudioPlayerEx
 		if (soundEnabled == false)
 			return false;
 		foreach (var audio in AudioPlayerEx.listAudio) {
-			if ((audio != null && audio.isPlaying && audio.clip.name.Equals (clip.name))) {
+			if (audio != null && audio.isPlaying && audio.clip.name.Equals (clip.name)) {
 				return true;
 			}
 		}
@@ -461,9 +460,6 @@ public class AudioPlayerEx
 	/// timeCur and timeFade are shared by every fade kind, so starting one fade restarts the clock
 	/// of any fade already running.
 	/// </summary>
-	private static Dictionary<string, int> firstLookup;
-	private static Dictionary<string, int> secondLookup;
-	private static Dictionary<string, int> thirdLookup;
 	private static float timeCur;
 	private static float timeFade;
 	// The configured volume of the current music (or of the incoming one during a crossfade),
@@ -482,20 +478,20 @@ public class AudioPlayerEx
 		if (AudioPlayerEx.fade2Music)
 		{
 			AudioPlayerEx.timeCur += Time.fixedDeltaTime;
-			float num;
-			// Clamping past the end makes num hit exactly 1 (or 0 below), so the equality checks
+			float level;
+			// Clamping past the end makes level hit exactly 1 (or 0 below), so the equality checks
 			// that finish the fade can succeed.
 			if (AudioPlayerEx.timeCur > AudioPlayerEx.timeFade)
 			{
-				num = 1f;
+				level = 1f;
 			}
 			else
 			{
-				num = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
+				level = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
-			AudioPlayerEx.listAudio[0].volume = 1f - num;
-			AudioPlayerEx.listAudio[1].volume = num * AudioPlayerEx.musicVolume;
-			if (num == 1f)
+			AudioPlayerEx.listAudio[0].volume = 1f - level;
+			AudioPlayerEx.listAudio[1].volume = level * AudioPlayerEx.musicVolume;
+			if (level == 1f)
 			{
 				AudioPlayerEx.listAudio[0].Stop();
 				AudioSource audioSource = AudioPlayerEx.listAudio[0];
@@ -509,17 +505,17 @@ public class AudioPlayerEx
 		if (AudioPlayerEx.fadeStop)
 		{
 			AudioPlayerEx.timeCur += Time.fixedDeltaTime;
-			float num;
+			float level;
 			if (AudioPlayerEx.timeCur > AudioPlayerEx.timeFade)
 			{
-				num = 0f;
+				level = 0f;
 			}
 			else
 			{
-				num = 1f - AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
+				level = 1f - AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
-			AudioPlayerEx.listAudio[0].volume = num;
-			if (num == 0f)
+			AudioPlayerEx.listAudio[0].volume = level;
+			if (level == 0f)
 			{
 				AudioPlayerEx.listAudio[0].Stop();
 				AudioPlayerEx.fadeStop = false;
@@ -528,17 +524,17 @@ public class AudioPlayerEx
 		if (AudioPlayerEx.fadePause)
 		{
 			AudioPlayerEx.timeCur += Time.fixedDeltaTime;
-			float num;
+			float level;
 			if (AudioPlayerEx.timeCur > AudioPlayerEx.timeFade)
 			{
-				num = 0f;
+				level = 0f;
 			}
 			else
 			{
-				num = 1f - AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
+				level = 1f - AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
-			AudioPlayerEx.listAudio[0].volume = num;
-			if (num == 0f)
+			AudioPlayerEx.listAudio[0].volume = level;
+			if (level == 0f)
 			{
 				// The source is paused rather than stopped, so resumeMusic continues from the same
 				// position.
@@ -549,17 +545,17 @@ public class AudioPlayerEx
 		if (AudioPlayerEx.fadePlay)
 		{
 			AudioPlayerEx.timeCur += Time.fixedDeltaTime;
-			float num;
+			float level;
 			if (AudioPlayerEx.timeCur > AudioPlayerEx.timeFade)
 			{
-				num = 1f;
+				level = 1f;
 			}
 			else
 			{
-				num = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
+				level = AudioPlayerEx.timeCur / AudioPlayerEx.timeFade;
 			}
-			AudioPlayerEx.listAudio[0].volume = num * AudioPlayerEx.musicVolume;
-			if (num == 1f)
+			AudioPlayerEx.listAudio[0].volume = level * AudioPlayerEx.musicVolume;
+			if (level == 1f)
 			{
 				AudioPlayerEx.fadePlay = false;
 			}
