@@ -28,7 +28,7 @@ public class Confetti : MonoBehaviour
 		// instanciate confettis object by duplicating them		
         for (int i = 1; i < colors.Length; i++)
         {
-            GameObject confettii = (GameObject) Instantiate(origin, origin.transform.position, origin.transform.rotation) as GameObject;
+            GameObject confettii = (GameObject) Instantiate(origin, origin.transform.position, origin.transform.rotation);
             confettii.transform.parent = transform;
             confettii.name = "Confetti" + (i + 1);
         }

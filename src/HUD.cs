@@ -228,11 +228,11 @@ public class HUD : Stage
 		}
 
 		// Generate a sequence from 1 to nb ...
-		int [] randomSeq = new int[nb];
+		int [] sequence = new int[nb];
 		// The sequence stays in order, so marks are laid out left to right by index.
 		for (int i = 0; i < nb; ++i)
 		{
-			randomSeq[i] = i;
+			sequence[i] = i;
 		}
 
 		GameObject mark_prototype 	= SuckLess.RecChild(gameObject, "ingame_spot_green_on");						// black prototype
@@ -247,10 +247,10 @@ public class HUD : Stage
 			= mark.transform.localPosition;
 
         float width 					= SuckLess.Get<UISprite>(mark).width;
-        float height 					= SuckLess.Get<UITexture>(clock_prototype_bg).width;		// width of clock timer defines max
+        float clock_width 				= SuckLess.Get<UITexture>(clock_prototype_bg).width;		// width of clock timer defines max
 
         // The row ends where the clock bar ends, so the clock width bounds the mark strip.
-        Vector3 lastPos 				= new Vector3(height + clock_prototype_bg.transform.localPosition.x - firstPos.x - width, firstPos.y, firstPos.z);
+        Vector3 lastPos 				= new Vector3(clock_width + clock_prototype_bg.transform.localPosition.x - firstPos.x - width, firstPos.y, firstPos.z);
 		Vector3 offset 					= (mark_prototype_bg.transform.localPosition 
 			- mark_prototype.transform.localPosition);
 		Vector3 scale 					= new Vector3(1, 1, 1);
@@ -258,7 +258,7 @@ public class HUD : Stage
 		// instanciate all
 		for (int N = 0; N < nb; ++N)
 		{
-			int i = randomSeq[N];
+			int i = sequence[N];
 			// find posiiton
 			GameObject g 	= Instantiate(mark) as GameObject;
 			g.name 			= "M" + N;
@@ -328,8 +328,8 @@ public class HUD : Stage
             g.transform.position = (1 - t) * orig + t * target + vertical;
 
             // Scale swells to 1.5 times at mid-flight and returns to 1.
-            float ss = (1 + 2 * t * (1 - t));
-            g.transform.localScale = ss * origScale;
+            float swell = (1 + 2 * t * (1 - t));
+            g.transform.localScale = swell * origScale;
 
             s.alpha = 1 - t;
             
@@ -553,14 +553,14 @@ public class HUD : Stage
 		for (int i = 0; i < nb_targets; ++i)
 		{
 			// Marks below N count as found; marks already in the right state are skipped.
-			bool frame = (i < N);
-			if (found[i] == frame) continue;
-			found[i] = frame;
+			bool shown = (i < N);
+			if (found[i] == shown) continue;
+			found[i] = shown;
 
 			GameObject spot = SuckLess.RecChild(gameObject, "F" + i);
 			UISprite s 			= SuckLess.Get<UISprite>(spot);
 			// Marks below N are shown and the others hidden.
-			s.alpha = frame ? 1 : 0;
+			s.alpha = shown ? 1 : 0;
 		}
 	}
 

@@ -197,8 +197,8 @@ public class InGame : Stage {
 		musicPlayed.val ++;
 		if(musicPlayed.val>maxMusic) {
 			musicPlayed.val = 1; 
-			for(int xz=0; xz<Automata.I.musics.Length; xz++) {
-				Automata.I.musics[xz] = musicPlayed.val;
+			for(int i=0; i<Automata.I.musics.Length; i++) {
+				Automata.I.musics[i] = musicPlayed.val;
 			}
 		}
 		Automata.I.currentMusicID = musicPlayed.val;
@@ -290,16 +290,16 @@ public class InGame : Stage {
 		float coefY = zoom_y / minPsdScaleY;
 		
 		// Converts panel units to image pixels, so Window* are the visible crop in image space.
-		float ratioX = (float)lWindow.ImageWidth / (lWindow.CtrlWidth * coefX);
-		float ratioY = (float)lWindow.ImageHeight / (lWindow.CtrlHeight * coefY);
+		float ratioX = lWindow.ImageWidth / (lWindow.CtrlWidth * coefX);
+		float ratioY = lWindow.ImageHeight / (lWindow.CtrlHeight * coefY);
 		
-		lWindow.WindowTop	= (int)Mathf.RoundToInt(top_y*ratioY);
-		lWindow.WindowLeft	= (int)Mathf.RoundToInt(top_x*ratioX);
+		lWindow.WindowTop	= Mathf.RoundToInt(top_y*ratioY);
+		lWindow.WindowLeft	= Mathf.RoundToInt(top_x*ratioX);
 		lWindow.WindowBottom = Mathf.RoundToInt((top_y+lWindow.CtrlHeight)*ratioY);
 		lWindow.WindowRight = Mathf.RoundToInt((top_x+lWindow.CtrlWidth)*ratioX);
 		
-		rWindow.WindowTop	= (int)Mathf.RoundToInt(top_y*ratioY);
-		rWindow.WindowLeft	= (int)Mathf.RoundToInt(top_x*ratioX);
+		rWindow.WindowTop	= Mathf.RoundToInt(top_y*ratioY);
+		rWindow.WindowLeft	= Mathf.RoundToInt(top_x*ratioX);
 		rWindow.WindowBottom = Mathf.RoundToInt((top_y+rWindow.CtrlHeight)*ratioY);
 		rWindow.WindowRight = Mathf.RoundToInt((top_x+rWindow.CtrlWidth)*ratioX);
 		
@@ -395,9 +395,8 @@ public class InGame : Stage {
 	}
 
 	
-	public bool MakeAnim(bool s) {
-		GameObject l = lWindow.gameObject, r = rWindow.gameObject;
-		return MakeAnim( s, l, r);
+	public bool MakeAnim(bool swap) {
+		return MakeAnim( swap, lWindow.gameObject, rWindow.gameObject);
 	}
 	/// <summary>
 	/// Slides both panels in (swap false) or out (swap true) with ease-out 1-(1-t)^2. It returns
@@ -434,7 +433,7 @@ public class InGame : Stage {
 		
 		t.Init();
 		
-		Tween foo = right.Add<Tween>();
+		Tween rightTween = right.Add<Tween>();
 		to = rtTo;
 		from = rtFrom;
 		if (swap) {
@@ -442,19 +441,19 @@ public class InGame : Stage {
 			to = from;
 			from = temp;
 		}
-		foo.Length = fullAnimationTime;
-		foo.Run += (dt) => {
+		rightTween.Length = fullAnimationTime;
+		rightTween.Run += (dt) => {
 			float dd = 1-dt;
 			dd *= dd;
 			dd = 1-dd;
 			right.transform.localPosition = from.Lerp(dd, to);};
 		if(!swap)
-			foo.OnFinish += () => { rWindow.InputDisabled = false; };
+			rightTween.OnFinish += () => { rWindow.InputDisabled = false; };
 		else
 			rWindow.InputDisabled = true;
-		foo.OnFinish += () => { transition = false; };
+		rightTween.OnFinish += () => { transition = false; };
 		
-		foo.Init();
+		rightTween.Init();
 		if (!swap) {
 			StartCoroutine (RestartHUDTimer ());
 		}
@@ -477,7 +476,7 @@ public class InGame : Stage {
 			return;
 		bool is_left = SuckLess.Get<Panel>(g).side;
 		
-		Vector3 pos = (Vector3)UICamera.lastTouchPosition;
+		Vector3 pos = UICamera.lastTouchPosition;
 		Transform root = is_left ? lWindow.transform.Find ("container") : rWindow.transform.Find ("container");
 		pos = cam.ScreenToWorldPoint(pos);
 		pos = root.transform.worldToLocalMatrix.MultiplyPoint3x4(pos);
@@ -519,9 +518,9 @@ public class InGame : Stage {
 		float halfHeight = 0.5f * bloc._H;
 		// rect origin is the top-left corner with y going down, so the centre is at (+w/2, -h/2).
 		Vector3 center = new Vector3 (halfWidth, -halfHeight, 0);
-		Vector3 shooted = t.localPosition + center;
+		Vector3 boxCenter = t.localPosition + center;
 		
-		Vector3 diff = pos - shooted;
+		Vector3 diff = pos - boxCenter;
 		Vector2 diff2 = new Vector2 (Mathf.Abs (diff.x), Mathf.Abs (diff.y));
 		
 		float ratio = Mathf.Max (diff2.x / halfWidth, diff2.y / halfHeight);
@@ -549,7 +548,7 @@ public class InGame : Stage {
 		bool is_left = SuckLess.Get<Panel>(g).side;
 		int id = is_left ? 0 : 1;
 		
-		Vector3 pos = (Vector3)UICamera.lastTouchPosition;
+		Vector3 pos = UICamera.lastTouchPosition;
 		Transform root = is_left ? lWindow.transform.Find ("container") : rWindow.transform.Find ("container");
 		pos = cam.ScreenToWorldPoint(pos);
 		pos = root.transform.worldToLocalMatrix.MultiplyPoint3x4(pos);
@@ -643,15 +642,15 @@ public class InGame : Stage {
                 if (i.name == name)
                     break;
             }
-            Info tmp = stats[lvl].levels[id];
-            if (tmp == null)
-                tmp = new Info();
-            if (tmp == null || tmp.name == null || tmp.name == string.Empty){
-                tmp.name = name;
-                tmp.count = 0;
-                stats[lvl].levels[id] = tmp;
+            Info info = stats[lvl].levels[id];
+            if (info == null)
+                info = new Info();
+            if (info == null || info.name == null || info.name == string.Empty){
+                info.name = name;
+                info.count = 0;
+                stats[lvl].levels[id] = info;
             }
-            tmp.count ++;
+            info.count ++;
         }catch(System.Exception){
         }
     }
@@ -665,7 +664,7 @@ public class InGame : Stage {
 			return;
 		if(found_targets.Contains(g))
 			return;
-		Vibrant vibrant = g.Add<Vibrant>();
+		g.Add<Vibrant>();
 		// Hints (cheated) never raise the special spot counter, the per-picture found record, the
 		// achievement counter or the find sound.
 		if (!cheated && g.name == current_level.special_spot_name) {
@@ -726,14 +725,14 @@ public class InGame : Stage {
 			// Reparenting from container to the window keeps world position, so the marker stays
 			// put when the container later moves.
 			win.transform.parent = i==0 ? lWindow.transform : rWindow.transform;
-			Vector3 local = win.transform.position;
+			Vector3 world = win.transform.position;
 			UISprite s = win.GetComponent<UISprite>();
 			if(s!=null) {
 				s.depth = 100;
 			}
 			else {
 				win.transform.parent = FX.transform;
-				win.transform.position = local;
+				win.transform.position = world;
 
 				NGUITools.SetLayer(win, FX.layer);
 			}

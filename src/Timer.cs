@@ -12,7 +12,7 @@ public class Timer
 	#endregion
 
 	#region private
-	private Timer t;
+	private Timer parent;
 	private bool init;
 
 	private float accum;
@@ -22,14 +22,14 @@ public class Timer
 	
 	#region public
 	public bool paused = true;
-	public Timer(Timer t){
-		this.t = t;
+	public Timer(Timer parent){
+		this.parent = parent;
 	}
 
 
 	public float Now(){
-		if(t == null) return Time.time;
-		return t.Now();
+		if(parent == null) return Time.time;
+		return parent.Now();
 	}
 
 	public void Check(){

@@ -53,7 +53,7 @@ public class Tuto_Classic : MonoBehaviour {
 			Differences.Bloc area = InGame.I.lWindow.rects[int.Parse(subTarget.name)-1];
 			Vector2 size = new Vector2(area._W,-area._H);
 			
-			size.Scale((Vector2)subTarget.transform.lossyScale);		
+			size.Scale(subTarget.transform.lossyScale);		
 			Vector3 center = subTarget.transform.position;
 			center += (Vector3)(0.5f*size);
 
@@ -174,8 +174,8 @@ public class Tuto_Classic : MonoBehaviour {
 		
 		// Pulses between 0 and 1. Alpha then swings between 1 and 0.5 and the marker scale between
 		// 1.8 and 1.4.
-		float delat = 0.5f * (1+Mathf.Sin(Time.time*1.5f)) ;
-		float alpha = sprite.Alpha = (1-0.5f*delat) ;
+		float pulse = 0.5f * (1+Mathf.Sin(Time.time*1.5f)) ;
+		float alpha = sprite.Alpha = (1-0.5f*pulse) ;
 		
 		Vector3 scale = pointer.transform.localScale;
 		scale.x *= sprite.InnerWidth;
@@ -184,9 +184,7 @@ public class Tuto_Classic : MonoBehaviour {
 		// The tween is reset only when the marker has moved, so it does not restart every frame.
 		if(pointer.GetComponent<TweenPosition>().from != found.transform.localPosition)
 		{
-			Vector3 to;
-
-			to = new Vector3();
+			Vector3 to = new Vector3();
 			to.x = initTweenTo.x +found.transform.localPosition.x;
 			to.y = initTweenTo.y + found.transform.localPosition.y;
 			to.z = initTweenTo.z;
@@ -201,10 +199,10 @@ public class Tuto_Classic : MonoBehaviour {
 
 		
 		float factor = 0.4f;
-		delat = factor*delat + 0.2f;
+		pulse = factor*pulse + 0.2f;
 		found.transform.localScale = new Vector3(1f,1f,1);
 		found.transform.position = target;
 		SuckLess.Get<UISprite>(found).alpha = alpha;
-		found.transform.localScale = new Vector3(2-delat,2-delat,1);
+		found.transform.localScale = new Vector3(2-pulse,2-pulse,1);
 	}
 }
