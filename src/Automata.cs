@@ -527,7 +527,7 @@ public class Automata : MonoBehaviour {
 
 		// A repeated request is skipped, but the new-picture check in the shop still runs.
 		if (initialized && cam.activeInHierarchy == is_active) {
-			if ((isMenu && stage == Main.shop && is_active)){
+			if (isMenu && stage == Main.shop && is_active){
 				CheckNewPlanche();
 			}
 			return; }
@@ -663,18 +663,18 @@ public class Automata : MonoBehaviour {
 		// bound, so an empty array leaves nothing shown.
 		int randomAnim = Random.Range(0, DDOL_Background.Instance.goodJobAnim.Length);
 		for (int i = 0; i < DDOL_Background.Instance.goodJobAnim.Length; i++) {
-			DDOL_Background.Instance.goodJobAnim [i].SetActive(i == randomAnim ? true : false);
+			DDOL_Background.Instance.goodJobAnim [i].SetActive(i == randomAnim);
 		}
 		DDOL_Background.Instance.goodJobAnimHolder.SetActive(is_active);
 	}
 
 	void SetCamera(GameObject stage, bool ok) {
-		int layer = 0;
+		int mask = 0;
 		// A layer of 0 gives mask 0, which hides the stage. Otherwise one bit is set, e.g. layer 9
 		// gives 512.
-		if (ok) layer = 1 << stage.layer;
+		if (ok) mask = 1 << stage.layer;
 		GameObject cam = SuckLess.Get(stage, "Camera");
-		SuckLess.Get<UICamera>(cam).eventReceiverMask = SuckLess.Get<Camera>(cam).cullingMask = layer;
+		SuckLess.Get<UICamera>(cam).eventReceiverMask = SuckLess.Get<Camera>(cam).cullingMask = mask;
 	}
 
 	void SetCameraMask(GameObject stage, int layer) {

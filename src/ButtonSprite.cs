@@ -104,7 +104,7 @@ public class ButtonSprite : MonoBehaviour
 
 	void Start ()
 	{
-	    _CachedName = base.name;
+	    _CachedName = name;
 		// State -1 matches no slot, so every ws layer starts hidden before initial_state picks
 		// one.
 		state = -1 ; 

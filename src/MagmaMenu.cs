@@ -41,45 +41,45 @@ public class MagmaMenu : MonoBehaviour
 
 	private string CurrentDifficultyModeInfo()
 	{
-		string tmp = string.Empty;
+		string info = string.Empty;
 		switch(difficulty)
 		{
 		default:
-			tmp += "UnknownDifficulty";
+			info += "UnknownDifficulty";
 			break;
 		case MagmaMenu.DIFF_EASY:
-			tmp += "Easy";
+			info += "Easy";
 			break;
 		case MagmaMenu.DIFF_MEDIUM:
-			tmp += "Medium";
+			info += "Medium";
 			break;
 		case MagmaMenu.DIFF_HARD:
-			tmp += "Hard";
+			info += "Hard";
 			break;
 		}
-		tmp += "/";
+		info += "/";
 		switch(mode)
 		{
 		default:
-			tmp += "UnknownMode";
+			info += "UnknownMode";
 			break;
 		case MagmaMenu.MODE_CLASSIC:
-			tmp += "Classic";
+			info += "Classic";
 			break;
 		case MagmaMenu.MODE_FAST:
-			tmp += "Fast";
+			info += "Fast";
 			break;
 		case MagmaMenu.MODE_BLIND:
-			tmp += "Blind";
+			info += "Blind";
 			break;
 		case MagmaMenu.MODE_TWO_PLAYERS:
-			tmp += "TwoPlayers";
+			info += "TwoPlayers";
 			break;
 		case MagmaMenu.MODE_FREE:
-			tmp += "Free";
+			info += "Free";
 			break;
 		}
-		return tmp;
+		return info;
 	}
 
 	private void SetDifficultyMode()
@@ -196,7 +196,7 @@ public class MagmaMenu : MonoBehaviour
 	void Start()
 	{
 		D.track("Home/Start");
-		IEnumerator a = DoStart();
+		IEnumerator start = DoStart();
 
 		if(Automata.I.isMenu) 
 			PluginScript.Instance.showPromo();
@@ -212,7 +212,7 @@ public class MagmaMenu : MonoBehaviour
 		foreach(GameObject go in lbl_credit)
 			go.Get<UILabel>().text = coins+string.Empty;
 		
-		while(a.MoveNext());
+		while(start.MoveNext());
 
 		if(isMenu && !isIG)
 		{
@@ -634,7 +634,6 @@ public class MagmaMenu : MonoBehaviour
 			});
 			ButtonSprite[] sound = root.FindAll<ButtonSprite>("BTN Sound").ToArray();
 			Pref.I.Sound.OnChange += (bool v) => {
-				int state = v ? 1 : 0;
 				foreach(ButtonSprite btn in sound) { if(btn != null) btn.isActive = v; }
 			};
 			Pref.I.Sound.Refresh();
@@ -646,10 +645,9 @@ public class MagmaMenu : MonoBehaviour
 			});
 			ButtonSprite[] music = root.FindAll<ButtonSprite>("BTN Music").ToArray();
 			Pref.I.Music.OnChange += (bool v) => {
-				int state = v ? 1 : 0;
 				foreach(ButtonSprite btn in music) { if(btn != null) btn.isActive = v; }
 
-				if(Pref.I.Music.Value) { if((Automata.I != null)) Automata.I.PlayMusic(Automata.I.currentMusicID); }
+				if(Pref.I.Music.Value) { if(Automata.I != null) Automata.I.PlayMusic(Automata.I.currentMusicID); }
 				else { if(Automata.I != null) Automata.I.StopMusic(Automata.I.currentMusicID, false); }
 			};
 			Pref.I.Music.Refresh();
@@ -667,11 +665,11 @@ public class MagmaMenu : MonoBehaviour
 				Pref.I.Music.Value = v;
 				Pref.I.Sound.Value = v;
 
-				if(Pref.I.Music.Value) { if((Automata.I != null)) Automata.I.PlayMusic(Automata.I.currentMusicID); }
+				if(Pref.I.Music.Value) { if(Automata.I != null) Automata.I.PlayMusic(Automata.I.currentMusicID); }
 				else { if(Automata.I != null) Automata.I.StopMusic(Automata.I.currentMusicID, false); }
 
 			});
-			Persistant_bool.OnChangeDelegate onchange = (bool x) => { int state = global_sound() ? 1 : 0; foreach(ButtonSprite btn in glob_sounds) if(btn != null) btn.isActive = ! x; };
+			Persistant_bool.OnChangeDelegate onchange = (bool x) => { foreach(ButtonSprite btn in glob_sounds) if(btn != null) btn.isActive = ! x; };
 			Pref.I.Sound.Do(onchange);
 			yield return 0;
 		}
