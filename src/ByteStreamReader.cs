@@ -98,8 +98,8 @@ public sealed class ByteStreamReader
     public short ReadShort()
     {
         int i =
-            (int)_d[_p] |
-            ((int)_d[_p + 1] << 8);
+            _d[_p] |
+            (_d[_p + 1] << 8);
         _p += 2;
         return (short)i;
     }

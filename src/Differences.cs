@@ -164,11 +164,11 @@ public class Differences : MonoBehaviour
 			_mr.sharedMaterial.SetTexture("_MainTex", _texture);
 			
 			Texture texture = _texture;
-			float nw = (float)_Width;
-			float nh = (float)_Height;
+			float nw = _Width;
+			float nh = _Height;
 			
-			float texelSizeX = 1f / (float)texture.width;
-			float texelSizeY = 1f / (float)texture.height;
+			float texelSizeX = 1f / texture.width;
+			float texelSizeY = 1f / texture.height;
 			
 			float left = texelSizeX * _Left;
 			float right = texelSizeX * _Right;
@@ -355,12 +355,12 @@ public class Differences : MonoBehaviour
 
 			Texture texture = _atlas.texture;
 			
-			float texelSizeX = 1f / (float)texture.width;
-			float texelSizeY = 1f / (float)texture.height;
+			float texelSizeX = 1f / texture.width;
+			float texelSizeY = 1f / texture.height;
 
 			int off = pBloc._Index;
-			float nw = (float)_W;
-			float nh = (float)_H;
+			float nw = _W;
+			float nh = _H;
 
 			// Crop offsets shift the atlas sample so a clipped spot still shows the matching part
 			// of its sprite, not a squeezed copy of the whole.

@@ -1,14 +1,13 @@
 using UnityEngine;
 public static class Extend_float {
 	/// <summary>
-	/// Shows whole seconds as minutes:seconds, for example 125.7 gives "02:05". The first field is
-	/// minutes despite its name.
+	/// Shows whole seconds as minutes:seconds, for example 125.7 gives "02:05".
 	/// </summary>
 	public static string ShowTime(this float e){
 		int s = (int)e;
-		int h = (int)Mathf.Floor(s/60);
-		int mn = (int)Mathf.Floor(s%60);
+		int minutes = (int)Mathf.Floor(s/60);
+		int seconds = (int)Mathf.Floor(s%60);
 
-		return string.Format("{0:00}:{1:00}", h, mn);
+		return string.Format("{0:00}:{1:00}", minutes, seconds);
 	}
 }

@@ -75,13 +75,13 @@ public class Music : MonoBehaviour
     /// </summary>
     public void Stop(Media.Music but = null)
     {
-        foreach (var i in musics)
+        foreach (var m in musics)
         {
-            if (!ReferenceEquals(i, but))
+            if (!ReferenceEquals(m, but))
             {
-                if (i != null && i.isPlaying)
+                if (m != null && m.isPlaying)
                 {
-                    i.StopMusic();
+                    m.StopMusic();
                 }
             }
         }
@@ -149,11 +149,11 @@ public class Music : MonoBehaviour
         StartCoroutine(DoFade(m, false, (t) => { return 1.0f - t; }));
     }
 
-    IEnumerator DoFade(Media.Music m, bool state, System.Func<float, float> map)
+    IEnumerator DoFade(Media.Music m, bool fadeIn, System.Func<float, float> map)
     {
         // For a fade-in, start is taken again after the wait, so the ramp begins at 0.
         float start = Time.time;
-        if (state)
+        if (fadeIn)
         {
             yield return new WaitForSeconds(fade_time);
             start = Time.time;
@@ -198,7 +198,7 @@ public class Music : MonoBehaviour
                 break;
         }
 
-        if (state)
+        if (fadeIn)
             m.Play();
         for (; ; )
         {
@@ -215,7 +215,7 @@ public class Music : MonoBehaviour
                 break;
             yield return null;
         }
-        if (!state)
+        if (!fadeIn)
             m.Stop();
     }
 }

@@ -25,9 +25,9 @@ public class Panel : MonoBehaviour
 		// top-left corner.
 		pan.baseClipRegion = new Vector4(x, -y, width, height);
 		
-		BoxCollider ball = SuckLess.Get<BoxCollider>(gameObject);
-		ball.center = new Vector3 (x, -y, 0);
-		ball.size = new Vector3 (width, height, 1);
+		BoxCollider box = SuckLess.Get<BoxCollider>(gameObject);
+		box.center = new Vector3 (x, -y, 0);
+		box.size = new Vector3 (width, height, 1);
 		var cont = SuckLess.Get<PSD_Import>(gameObject, "Contents");
 		cont.real_screen = cont.screen = new Vector2(width, height);
 	}

@@ -35,36 +35,36 @@ public class TestSort : MonoBehaviour
 
 		int k = (i + j)/2;
 		T k_val = buffer[k];
-		int hori = i;
-		int vert = j;
+		int low = i;
+		int high = j;
 
-		// Moves elements below the pivot value to the front, advancing hori.
+		// Moves elements below the pivot value to the front, advancing low.
 		for(int d = i; d <= j; d++)
 		{
 			T d_val = buffer[d];
 			int res = comparer(d_val, k_val);
 			if(res < 0)
 			{
-				T val = buffer[hori];
-				buffer[hori] = d_val;
+				T val = buffer[low];
+				buffer[low] = d_val;
 				buffer[d] = val;
-				hori ++;
+				low ++;
 			}
 		}
-		hori --;
-		for(int d = j; d >= hori; d--)
+		low --;
+		for(int d = j; d >= low; d--)
 		{
 			T d_val = buffer[d];
 			int res = comparer(d_val, k_val);
 			if(res > 0)
 			{
-				T val = buffer[vert];
-				buffer[vert] = d_val;
+				T val = buffer[high];
+				buffer[high] = d_val;
 				buffer[d] = val;
-				vert --;
+				high --;
 			}
 		}
-		vert ++;
+		high ++;
 
 		string str = string.Empty;
 		foreach(T a in buffer)
