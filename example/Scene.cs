@@ -116,8 +116,7 @@ public static class Scene {
 	// ---- the singletons' objects ----
 
 	static void Sounds() {
-		GameObject g = Add(null, "Sounds", typeof(SoundEventManager), typeof(SoundsList));
-		SoundsList list = g.GetComponent<SoundsList>();
+		SoundsList list = Add(null, "Sounds", typeof(SoundEventManager), typeof(SoundsList)).GetComponent<SoundsList>();
 		List<string> pairs = new List<string>(clips.Split(' '));
 		for (int i = 1; i <= 8; i++) pairs.Add("sfx_find" + i + ":sfx_ingame_find" + i);
 		for (int i = 1; i <= 6; i++) pairs.Add("m_ingame" + i + ":Music_ingame" + i);

@@ -327,7 +327,7 @@ public class RuleTests : GameTest {
 	[InlineData(54, 0)]
 	public void HintsRefillAfterFiftyFiveMinutes(int minutesAgo, int hints) {
 		PlayerPrefs.SetInt("helpers", 0);
-		PlayerPrefs.SetInt("last_hint_used", (int)(DateTime.Now.Ticks / 600000000) - minutesAgo);
+		PlayerPrefs.SetInt("last_hint_used", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerMinute) - minutesAgo);
 		StartRound();
 		Assert.Equal(hints, PlayerPrefs.GetInt("helpers"));
 	}

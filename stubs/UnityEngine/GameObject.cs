@@ -18,7 +18,7 @@ namespace UnityEngine {
 			this.name = name;
 			transform = new Transform();
 			transform._go = this;
-			this.components.Add(transform);
+			components.Add(transform);
 			if (inScene) Host.objects.Add(this);
 		}
 
