@@ -161,9 +161,9 @@ public class DailyReward : MonoBehaviour
 
                 }
 
-                foreach (GameObject elem2 in welcomeElems)
+                foreach (GameObject elem in welcomeElems)
                 {
-                    elem2.SetActive(true);
+                    elem.SetActive(true);
                 }
                 
                 if (lbl_titleWelcomeBack == null && lbl_welcomeBack == null)

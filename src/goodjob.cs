@@ -144,18 +144,18 @@ public class GoodJob : Stage
             nb = nb = 3 - remaining;
             // The value is clamped at zero for display, but nb stays unclamped for the best-time
             // check below.
-            int nn = nb;
-            if(nn < 0)
+            int stars = nb;
+            if(stars < 0)
             {
-                nn = 0;
+                stars = 0;
             }
             // Stars at indices below the count are shown. Each one appears one second after the
             // previous one, matching the one-second spacing in StarAppearSound.
             for(int i = 0; i < star.Length; i++)
             {
-                var test = (i < nn);
+                var shown = (i < stars);
                 var s = star[i];
-                s.alpha = (test ? 1 : 0);
+                s.alpha = (shown ? 1 : 0);
                 var layer = s.GetComponent<PSD_Layer>();
                 if(layer == null)
                 {
@@ -163,10 +163,10 @@ public class GoodJob : Stage
                     // appear animation are skipped.
                     continue;
                 }
-                layer.is_visible = test;
+                layer.is_visible = shown;
                 s.gameObject.Get<AnimLive>().Appear(i * 1f);
             }
-            StartCoroutine(StarAppearSound(nn));
+            StartCoroutine(StarAppearSound(stars));
             // Finishing the tutorial restores the mode and difficulty that were saved before it
             // started.
             if(Pref.I.Tuto.Value)
@@ -182,7 +182,7 @@ public class GoodJob : Stage
             {
                 // Achievements and FinishGame are skipped on the first cloud game. The flag is
                 // cleared only after the delay set further down.
-                switch(nn)
+                switch(stars)
                 {
                     case 0:
                         Achievements.I.nb_full_lost.Value += 1;
@@ -197,18 +197,18 @@ public class GoodJob : Stage
                         Achievements.I.nb_images_3_stars.Value += 1;
                         break;
                     default:
-                        Debug.LogError("Unknown number of stars: " + nn);
+                        Debug.LogError("Unknown number of stars: " + stars);
                         break;
                 }
                 // Three stars with no errors counts toward the extra achievement as well as the
                 // three-star one.
-                if(nn == 3
+                if(stars == 3
                    && HUD.I.nb_errors == 0)
                 {
                     Achievements.I.nb_images_3_stars_no_errors.Value += 1;
                 }
 
-                InGame.I.mode.FinishGame(nn);
+                InGame.I.mode.FinishGame(stars);
             }
             Automata.I.StopMusic(1, false);
             Automata.I.StopMusic(2, false);
